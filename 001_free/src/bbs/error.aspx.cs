@@ -1,0 +1,80 @@
+namespace free.bbs
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+    using System.Data.SqlClient;
+	/// <summary>
+	///		error 的摘要说明。
+	/// </summary>
+	public class error : System.Web.UI.Page
+	{
+		protected System.Web.UI.HtmlControls.HtmlInputText Text1;
+		protected System.Web.UI.HtmlControls.HtmlInputText Password1;
+		protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
+		protected SqlConnection myconn;
+		protected SqlCommand mycomm;
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Submit1.ServerClick += new System.EventHandler(this.Submit1_ServerClick);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void Submit1_ServerClick(object sender, System.EventArgs e)
+		{
+
+
+			string cmdText="select* from huiyuan where yonghuming=@name and mima=@mima";
+			myconn=new SqlConnection(Session["str_connection"].ToString());
+			mycomm=new SqlCommand(cmdText,myconn);
+			mycomm.Parameters.Add(new SqlParameter("@name",SqlDbType.Char,20));
+			mycomm .Parameters["@name"].Value=Text1.Value.Trim();
+			mycomm.Parameters.Add(new SqlParameter("@mima",SqlDbType.Char,20));
+			mycomm.Parameters["@mima"].Value=Password1.Value.Trim();
+	 		myconn.Open();
+			SqlDataReader _sqlDataReader =mycomm .ExecuteReader();
+			if (_sqlDataReader.Read())
+			{    
+				Response.Cookies["free_huiyuan"].Value=Text1.Value.Trim();
+				_sqlDataReader.Close(); 
+				myconn.Close();
+				myconn.Open();
+				mycomm=new SqlCommand("update huiyuan set lastlogin=@lastlogin where yonghuming=@name",myconn);
+				mycomm.Parameters.AddWithValue("@lastlogin",DateTime.Now.ToString());
+				mycomm.Parameters.AddWithValue("@name",Text1.Value.Trim());
+				mycomm.ExecuteNonQuery();
+				Response.Redirect("default.aspx");
+			}
+			else
+			{
+				_sqlDataReader.Close(); 
+				Response.Redirect("error.aspx");
+			}
+			myconn.Close();
+		}
+	}
+}

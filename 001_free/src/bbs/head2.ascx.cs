@@ -1,0 +1,47 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+
+namespace free.bbs
+{
+	public class head2 : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.HyperLink myzhuti;
+		protected System.Web.UI.WebControls.HyperLink myhuifu;
+
+		private void Page_Load(object sender, EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+            try
+            {
+                // Throws when the free_huiyuan cookie is absent, which the catch turns into a
+                // redirect; the cookie value goes into the URL unencoded.
+                myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&amp;Page=1";
+                myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&amp;Page=1";
+            }
+            catch
+            {
+                // Any failure above, not only a missing cookie, sends the visitor to the error
+                // page.
+                Response.Redirect("error.aspx");
+            }
+
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+	}
+}

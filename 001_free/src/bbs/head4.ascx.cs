@@ -1,0 +1,34 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+namespace free.bbs
+{
+	public class head4 : System.Web.UI.UserControl
+	{
+
+
+		/// <summary>
+		/// Intentionally empty; Load is still wired so logic can be added here.
+		/// </summary>
+		private void Page_Load(object sender, EventArgs e)
+		{
+			
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+	}
+}
