@@ -4,6 +4,7 @@ namespace free.bbs
 	using System.Data;
 	using System.Drawing;
 	using System.Web;
+	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.Data.SqlClient;

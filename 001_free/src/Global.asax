@@ -1,0 +1,1 @@
+<%@ Application Codebehind="LANRARO/Global.asax.cs" Inherits="LANRARO.Global" %>
