@@ -83,6 +83,8 @@ namespace web_online
             System.Web.HttpCookie objCok = new System.Web.HttpCookie("myweb");
             objCok.Values.Add("onlineid", str);
             Response.AppendCookie(objCok);
+            //Mono 不会把写入响应的 Cookie 同步到 Request.Cookies（ASP.NET 会），这里补上，首次访问才读得到 onlineid
+            Request.Cookies.Add(objCok);
             objCok.Expires = DateTime.Now.AddMinutes(KickTime);
         }
 
@@ -97,7 +99,7 @@ namespace web_online
             SqlCommand myComm = new SqlCommand();
 
             //获得真实的ip
-            ipaddress = Request.ServerVariables["REMOTE_HOST"];
+            ipaddress = Request.ServerVariables["REMOTE_ADDR"];
 
             htmlid = Strings.Replace(ipaddress, ".", "", 1, -1, 0);
 

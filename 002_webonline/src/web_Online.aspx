@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="web_Online.aspx.cs" AutoEventWireup="false" Inherits="web_online.web_Online" %>
