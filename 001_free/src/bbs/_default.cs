@@ -199,7 +199,7 @@ namespace free.bbs
                 dr = mycomm.ExecuteReader();
                 if (dr.Read())
                 {
-                    zuori.Text = Convert.ToString(zhongjiri + (Convert.ToInt32(zuori.Text.ToString()) + dr.GetInt32(0)));
+                    zuori.Text = Convert.ToString(zhongjiri);
                     dr.Close();
                 }
                 else
