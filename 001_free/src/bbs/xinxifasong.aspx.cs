@@ -106,7 +106,7 @@ namespace free.bbs
                             "VALUES(@neirong,@faqiren,@jieshoufang,@time,@zhuti)";
                         mycomm = new SqlCommand(words, myconn);
 
-                        mycomm.Parameters.Add(new SqlParameter("@neirong", System.Data.SqlDbType.NText, 16)).Value = TextBox1.Text;
+                        mycomm.Parameters.Add(new SqlParameter("@neirong", System.Data.SqlDbType.NText)).Value = TextBox1.Text;
                         mycomm.Parameters.Add(new SqlParameter("@faqiren", System.Data.SqlDbType.Char, 12)).Value = Request.Cookies["free_huiyuan"].Value;
                         mycomm.Parameters.Add(new SqlParameter("@jieshoufang", System.Data.SqlDbType.Char, 12)).Value = jieshouzhe.Text.Trim();
                         mycomm.Parameters.Add(new SqlParameter("@time", System.Data.SqlDbType.DateTime)).Value = now;

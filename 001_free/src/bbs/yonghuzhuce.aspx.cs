@@ -36,7 +36,7 @@ namespace free.bbs
         {
             try
             {
-                shui.Text = Request.Cookies["huiyuan"].Value.ToString();
+                shui.Text = Request.Cookies["free_huiyuan"].Value.ToString();
             }
             catch
             {

@@ -32,7 +32,7 @@ namespace free.bbs.state
 			
 			System.DateTime time1=time.AddDays(1);
 			try{
-				shui.Text=Request.Cookies["huiyuan"].Value.ToString();
+				shui.Text=Request.Cookies["free_huiyuan"].Value.ToString();
 			}catch{shui.Text="游客";}
 			try
 			{

@@ -41,7 +41,7 @@ namespace free.bbs.state
 		DateTime time1=time.AddDays(1);
 		//用户信息！！！！！！！！！！！！！！！！！！！
 		try{
-			shui.Text=Server.HtmlEncode(Request.Cookies["huiyuan"].Value.ToString());
+			shui.Text=Server.HtmlEncode(Request.Cookies["free_huiyuan"].Value.ToString());
 		}
 		catch
 		{
