@@ -52,7 +52,8 @@ namespace free.bbs
 				}
 			myread.Close();
 			monn.Close();
-			bangding();
+			if(!IsPostBack)
+				bangding();
 		}
 		//用户定义的方法开始
 
@@ -185,7 +186,7 @@ namespace free.bbs
 		private void DataGrid1_UpdateCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			mycomm=new SqlCommand("update huiyuan SET dengji=@dengji WHERE yonghuming=@yonghuming ",monn);
-			mycomm.Parameters.Add(new SqlParameter("@dengji",e.Item.Cells[3].Text.ToString()));
+			mycomm.Parameters.Add(new SqlParameter("@dengji",((TextBox)e.Item.Cells[3].Controls[0]).Text));
 			mycomm.Parameters.Add(new SqlParameter("@yonghuming",e.Item.Cells[1].Text.ToString()));
 			mycomm.Connection.Open();
 			mycomm.ExecuteNonQuery();
