@@ -47,8 +47,8 @@ start() {
 	PYTHONUNBUFFERED=1 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 > "$RUN/mail.log" 2>&1 &
 	echo $! > "$RUN/mail.pid"
 	# ASP.NET（Mono FastCGI）：论坛在 /，在线统计在 /online/
-	MONO_IOMAP=all fastcgi-mono-server4 --applications="/:$ROOT/001_free/src/,/online:$ROOT/002_webonline/src/" \
-		--socket="tcp:127.0.0.1:$FCGI_PORT" > "$RUN/fastcgi.log" 2>&1 &
+	(cd "$RUN" && MONO_IOMAP=all exec fastcgi-mono-server4 --applications="/:$ROOT/001_free/src/,/online:$ROOT/002_webonline/src/" \
+		--socket="tcp:127.0.0.1:$FCGI_PORT") > "$RUN/fastcgi.log" 2>&1 &
 	echo $! > "$RUN/fastcgi.pid"
 	mkdir -p "$RUN/nginx"
 	sed -e "s|@RUN@|$RUN|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI_PORT@|$FCGI_PORT|g" "$ROOT/nginx.conf" > "$RUN/nginx/nginx.conf"
