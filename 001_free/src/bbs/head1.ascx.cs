@@ -23,14 +23,17 @@ namespace free.bbs
 			// than showing an empty header.
 			myquery.Parameters.AddWithValue("@ancestor_id", Request.Params["ancestor_id"].ToString());
 			SqlDataReader myreader=myquery.ExecuteReader();
-			// With no matching row the session keys keep whatever an earlier page set, so a stale
-			// category and moderator list can show.
+			//清空前一个版块留下的版块名与版主
+			Session["leibie"]="";
+			Session["name"]="";
+			Session["name1"]="";
+			Session["name2"]="";
+			Session["name3"]="";
+			Session["name4"]="";
 			if(myreader.Read())
 			{
                 //****设置版区分论坛*****
 				Session["leibie"]=myreader["neirong"].ToString().Trim();
-                // Only non-blank moderator slots set their session link; blank slots leave
-                // name..name4 untouched rather than clearing them.
                 if (myreader["banzhu"].ToString().Trim()!="")
 				    Session["name"]="<A title='点击查看版主资料' href='hyziliaochakan.aspx?UserId="+Server.HtmlEncode(Server.UrlEncode(myreader["banzhu"].ToString().Trim()))+"' target='_blank'><font face='宋体'><font color=Red>"  +Server.HtmlEncode(myreader["banzhu"].ToString().Trim())+"</font></font> </b></A>";
                 if (myreader["banzhu1"].ToString().Trim() != "")

@@ -268,7 +268,8 @@ namespace free.bbs
 
 					string neirong=htmldecode(myds.Tables["huifu"].Rows[i]["neirong"].ToString());
 					if(myds.Tables[0].Rows[i]["lujing_pic"].ToString()!="")
-						Session["huifu"]=Session["huifu"]+"<IMG src='"+myds.Tables[0].Rows[i]["lujing_pic"].ToString()+"'align=bottom border=0>&nbsp;&nbsp"+neirong+"";
+						Session["huifu"]=Session["huifu"]+"<IMG src='"+myds.Tables[0].Rows[i]["lujing_pic"].ToString()+"'align=bottom border=0>&nbsp;&nbsp";
+					Session["huifu"]=Session["huifu"]+neirong;
 					if(myds.Tables[0].Rows[i]["isup"].ToString()=="1")
 						Session["huifu"]=Session["huifu"]+"<div align=right > <FONT color=#0099ff>作者于"+myds.Tables[0].Rows[i]["uptime"].ToString()+"编辑过此帖子</font></div>";
 					string qianming;

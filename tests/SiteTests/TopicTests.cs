@@ -1,0 +1,196 @@
+// 论坛主题与回复：版块主题列表、发表主题（附件）、回复与下载、编辑、我的主题/回复、精华/热门/发帖排行
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace SiteTests;
+
+// 供其他测试复用：以会员身份发表主题与回复
+public static class Posts
+{
+	// 在版块 board 发表主题（经 bbs/fatiezi.aspx），返回新主题的 post_id（取自“我的主题”）；标题勿含空格
+	public static async Task<int> Topic(Browser b, int board, string title, string body,
+		(string name, byte[] data)? file = null)
+	{
+		await b.Get($"/bbs/fatiezi.aspx?ancestor_id={board}");
+		if (file != null) await b.Submit(target: "Submit2", files: new() { ["fileup"] = file.Value });
+		await b.Submit(new() { ["zhuti"] = title, ["Info"] = body }, target: "Submit1");
+		await b.Get("/bbs/myzhuti.aspx?Page=1");
+		return int.Parse(Regex.Match(b.Html, @"post_id=(\d+)[^>]*>(?:<[^>]*>)*" + Regex.Escape(title) + "<").Groups[1].Value);
+	}
+
+	// 回复主题（经 bbs/huifu.aspx 第一页的回复表单）
+	public static async Task Reply(Browser b, int board, int postId, string body)
+	{
+		await b.Get($"/bbs/huifu.aspx?ancestor_id={board}&post_id={postId}&Page=1");
+		await b.Submit(new() { ["Info"] = body }, target: "Submit1");
+	}
+}
+
+public class TopicTests
+{
+	static byte[] Bytes(string s) => System.Text.Encoding.UTF8.GetBytes(s);
+
+	// 新会员任“其他”（版块 31）的第一版主：评定（pingding）与主题管理（guanli）只认这一位
+	static async Task<Browser> Moderator(string name)
+	{
+		var m = await Forum.Member(name);
+		var a = await Back.Admin();
+		await Back.Dismiss(a, name, "其他", "1");
+		await Back.Appoint(a, name, "其他", "1");
+		return m;
+	}
+
+	// 版主评定主题：1 精华，4 本版置顶
+	static async Task Rate(Browser m, int id, string option)
+	{
+		await m.Get($"/bbs/pingding.aspx?ancestor_id=31&post_id={id}");
+		await m.Submit(new() { ["RadioButtonList1"] = option }, button: "Button1");
+	}
+
+	// DataGrid 各页的 HTML（逐页点当前页码后的下一个页码）
+	static async Task<string> AllPages(Browser b, string path)
+	{
+		var all = await b.Get(path);
+		for (Match m; (m = Regex.Match(b.Html, @"<span>\d+</span>[^<]*<a[^>]*__doPostBack\((?:'|&#39;)([^'&]+)")).Success;)
+			all += await b.Submit(target: m.Groups[1].Value);
+		return all;
+	}
+
+	[Fact]
+	public async Task BoardListsItsTopicsWithFixedOnesFirst()
+	{
+		var m = await Moderator(Forum.NewName());
+		string fixedTitle = "固顶" + Forum.NewName(), newTitle = "新帖" + Forum.NewName();
+		int id = await Posts.Topic(m, 31, fixedTitle, "正文");
+		await Rate(m, id, "4");
+		await Posts.Topic(m, 31, newTitle, "正文");
+		var v = new Browser();
+		await v.Get("/bbs/zhuti.aspx?ancestor_id=31&Page=1");
+		Assert.Contains($"[固顶]</font><a href='huifu.aspx?ancestor_id=31&amp;post_id={id}&amp;Page=1'>{fixedTitle}<", v.Html);
+		Assert.InRange(v.Html.IndexOf(fixedTitle), 0, v.Html.IndexOf(newTitle));
+		Assert.Contains("fatiezi.aspx?ancestor_id=31", v.Html);
+		// 版主删去这个固顶主题，免得固顶主题积满首页
+		await m.Get("/bbs/guanli.aspx?ancestor_id=31");
+		await m.Submit(button: "Button1");
+		await m.Submit(target: Back.Target(m.Html, fixedTitle));
+	}
+
+	// 版块头只显示所看版块的版名与版主：空的版主位与不存在的版块不留前一版块的
+	[Fact]
+	public async Task BoardHeaderDropsThePreviousBoardsNameAndModerators()
+	{
+		var name = Forum.NewName();
+		await Moderator(name);
+		var v = new Browser();
+		await v.Get("/bbs/zhuti.aspx?ancestor_id=31&Page=1");
+		Assert.Contains(name, v.Text);
+		await v.Get("/bbs/zhuti.aspx?ancestor_id=21&Page=1");
+		Assert.DoesNotContain(name, v.Text);
+		await v.Get("/bbs/zhuti.aspx?ancestor_id=9999&Page=1");
+		Assert.Contains("当前版块：<b></b>", v.Html);
+	}
+
+	[Fact]
+	public async Task PostedTopicWithAttachmentShowsInItsBoard()
+	{
+		var b = await Forum.Member(Forum.NewName());
+		string title = "附件" + Forum.NewName(), file = Forum.NewName() + ".txt";
+		await b.Get("/bbs/fatiezi.aspx?ancestor_id=21");
+		await b.Submit(target: "Submit2", files: new() { ["fileup"] = (file, Bytes("附件内容")) });
+		Assert.Contains("文件上传成功", b.Html);
+		await b.Submit(new() { ["zhuti"] = title, ["Info"] = "正文" }, target: "Submit1");
+		Assert.EndsWith("/bbs/fatiechenggong.aspx", b.Url.AbsolutePath);
+		await b.Get("/bbs/zhuti.aspx?ancestor_id=21&Page=1");
+		Assert.Matches(@"huifu\.aspx\?ancestor_id=21&amp;post_id=\d+&amp;Page=1'>" + title + "<", b.Html);
+	}
+
+	// 种子版块 3 为锁定版块（islock=1）
+	[Fact]
+	public async Task LockedBoardRefusesANewTopic()
+	{
+		var b = await Forum.Member(Forum.NewName());
+		await b.Get("/bbs/fatiezi.aspx?ancestor_id=3");
+		Assert.Contains("该论坛模块已经被锁定，不能发表新主题", b.Html);
+	}
+
+	// 不带表情的回复也要显示其文字
+	[Fact]
+	public async Task TopicShowsAReplyAndItsAttachmentDownloads()
+	{
+		var b = await Forum.Member(Forum.NewName());
+		string title = "下载" + Forum.NewName(), reply = "回复" + Forum.NewName();
+		int id = await Posts.Topic(b, 1, title, "正文", (Forum.NewName() + ".txt", Bytes("附件内容")));
+		await Posts.Reply(b, 1, id, reply);
+		Assert.Contains(title, b.Text);
+		Assert.Contains(reply, b.Text);
+		await b.Get($"/bbs/huifu.aspx?ancestor_id=1&post_id={id}&Page=1");
+		await b.Submit(new() { ["xiazai.x"] = "5", ["xiazai.y"] = "5" });
+		Assert.StartsWith("附件内容", System.Text.Encoding.UTF8.GetString(b.Body));
+	}
+
+	[Fact]
+	public async Task MemberEditsTheirTopicAndTheirReply()
+	{
+		var b = await Forum.Member(Forum.NewName());
+		string title = "编辑" + Forum.NewName(), page;
+		int id = await Posts.Topic(b, 11, title, "旧正文");
+		await Posts.Reply(b, 11, id, "旧回复");
+		page = b.Url.PathAndQuery;
+		var huifuId = Regex.Match(b.Html, @"bianji_huitie\.aspx\?huifu_id=(\d+)").Groups[1].Value;
+		await b.Get($"/bbs/bianji_zhuti.aspx?post_id={id}");
+		Assert.Equal(title, b.FormFields()["TextBox1"]);
+		await b.Submit(new() { ["TextBox1"] = title + "改", ["TextBox2"] = "新正文" }, button: "Button1");
+		Assert.Contains("编辑成功", b.Html);
+		await b.Get($"/bbs/bianji_huitie.aspx?huifu_id={huifuId}");
+		Assert.Equal("旧回复", b.FormFields()["TextBox2"]);
+		await b.Submit(new() { ["TextBox2"] = "新回复" }, button: "Button1");
+		Assert.Contains("编辑成功", b.Html);
+		await b.Get(page);
+		Assert.Contains(title + "改", b.Text);
+		Assert.Contains("新正文", b.Text);
+		Assert.Contains("新回复", b.Text);
+		Assert.DoesNotContain("旧", b.Text);
+	}
+
+	[Fact]
+	public async Task MyTopicsAndMyRepliesListWhatTheMemberWrote()
+	{
+		var a = await Forum.Member(Forum.NewName());
+		var c = await Forum.Member(Forum.NewName());
+		string t1 = "甲" + Forum.NewName(), t2 = "乙" + Forum.NewName();
+		int id = await Posts.Topic(a, 21, t1, "正文");
+		await Posts.Reply(c, 21, id, "回复");
+		await Posts.Topic(c, 21, t2, "正文");
+		await c.Get("/bbs/myzhuti.aspx?Page=1");
+		Assert.Contains(t2, c.Text);
+		Assert.DoesNotContain(t1, c.Text);
+		await c.Get("/bbs/myhuifu.aspx?Page=1");
+		Assert.Contains(t1, c.Text);
+		Assert.DoesNotContain(t2, c.Text);
+	}
+
+	// 先读排行与热门的第 30 名：本会员的帖数、本主题的回复数都要超过它才会上榜
+	[Fact]
+	public async Task DigestHotAndTopPosterListsShowTheData()
+	{
+		string name = Forum.NewName(), title = "热门" + Forum.NewName();
+		var m = await Moderator(name);
+		var v = new Browser();
+		var posters = Regex.Matches(await AllPages(v, "/bbs/fatiepaihang.aspx"), @"<tr>\s*<td>[^<]*</td><td>[^<]*</td><td>(\d+)</td>")
+			.Select(x => int.Parse(x.Groups[1].Value)).ToList();
+		var replies = new List<int>();
+		foreach (Match t in Regex.Matches(await AllPages(v, "/bbs/remenhuati.aspx"), @"huifu\.aspx\?ancestor_id=(\d+)&amp;post_id=(\d+)"))
+		{
+			await v.Get($"/bbs/huifu.aspx?ancestor_id={t.Groups[1].Value}&post_id={t.Groups[2].Value}&Page=1");
+			replies.Add(int.Parse(Regex.Match(v.Html, @"共 (\d+) 条回复").Groups[1].Value));
+		}
+		int r = Math.Max(posters.Count < 30 ? 0 : posters.Min(), (replies.Count < 30 ? 0 : replies.Min()) + 1);
+		int id = await Posts.Topic(m, 31, title, "正文");
+		for (int i = 0; i < r; i++) await Posts.Reply(m, 31, id, "顶" + i);
+		await Rate(m, id, "1");
+		await v.Get("/bbs/jinghua.aspx");
+		Assert.Contains($"post_id={id}&amp;Page=1'>{title}<", v.Html);
+		Assert.Contains($"post_id={id}&amp;Page=1'>{title}<", await AllPages(v, "/bbs/remenhuati.aspx"));
+		Assert.Matches($"<td>{name}</td><td>[^<]*</td><td>{r + 1}</td>", await AllPages(v, "/bbs/fatiepaihang.aspx"));
+	}
+}
