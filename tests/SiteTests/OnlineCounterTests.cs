@@ -34,9 +34,10 @@ public class OnlineCounterTests
 	[Fact]
 	public async Task OneAddressCountsOnceAndASecondAddressAddsOne()
 	{
-		bool had2 = Ips(await Unpaged()).Contains("127.0.0.2");
 		var a = new Browser();
 		int n = await Visit(a);
+		// 先访问一次：过期的访客已被踢出，再看 127.0.0.2 是否还在线
+		bool had2 = Ips(await Unpaged()).Contains("127.0.0.2");
 		Assert.Equal(n, await Visit(a));
 		Assert.Equal(had2 ? n : n + 1, await Visit(new Browser("127.0.0.2")));
 	}
