@@ -28,6 +28,7 @@ Console.WriteLine("listening");
 while (true)
 {
     var client = listener.AcceptTcpClient();
+    client.NoDelay = true; // a packet's header and body go out in two writes: don't let Nagle hold the body back
     new Thread(() => new Session(client).Run()) { IsBackground = true }.Start();
 }
 
