@@ -66,6 +66,7 @@ public class HomeLoginTests
 		await b.Submit(target: "Head1$dengchu");
 		Assert.EndsWith("/bbs/default.aspx", b.Url.AbsolutePath);
 		Assert.DoesNotContain("Head1$dengchu", b.Html);
+		Assert.DoesNotContain(">dengchu<", b.Html);
 		Assert.Contains(">登录</a>", b.Html);
 		Assert.Contains("name=\"xingming\"", b.Html);
 	}

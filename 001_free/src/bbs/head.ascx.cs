@@ -23,6 +23,7 @@ namespace free.bbs {
 				heihei=Request.Cookies["free_huiyuan"].Value.ToString();
                 if (heihei=="dengchu")
 				{
+					Label1.Text="";
 					kongzhimianban.Visible=false;
 					dengchu.Visible=false;
 					denglu.InnerText="登录";
