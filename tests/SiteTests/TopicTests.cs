@@ -51,8 +51,8 @@ public class TopicTests
 	static async Task<string> AllPages(Browser b, string path)
 	{
 		var all = await b.Get(path);
-		for (Match m; (m = Regex.Match(b.Html, @"<span>\d+</span>[^<]*<a[^>]*__doPostBack\((?:'|&#39;)([^'&]+)")).Success;)
-			all += await b.Submit(target: m.Groups[1].Value);
+		while (await Back.NextPage(b))
+			all += b.Html;
 		return all;
 	}
 
