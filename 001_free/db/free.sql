@@ -1,4 +1,4 @@
--- 论坛数据库 (SQL Server T-SQL). Table and column choices: shared/notes/schema.md.
+-- 论坛数据库 (SQL Server T-SQL): tables, columns and seed rows as the pages' SQL reads and writes them.
 -- huiyuan positions 0,6,7,14,17 and admin positions 0,2 are read by ordinal after SELECT *: keep the column order.
 -- No foreign keys: the app deletes posts without their replies and members without their posts.
 

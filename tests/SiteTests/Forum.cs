@@ -3,7 +3,7 @@ namespace SiteTests;
 
 public static class Forum
 {
-	// 新会员名：不超过 12 个字符（短消息的收发人参数只有 Char(12)）
+	// 新会员名：10 个字符（注册允许至多 15 个）
 	public static string NewName() => "t" + Guid.NewGuid().ToString("N")[..9];
 
 	public static async Task Register(Browser b, string name, string password = "pw123456", string email = null)

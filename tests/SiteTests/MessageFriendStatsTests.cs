@@ -22,7 +22,8 @@ public class MessageFriendStatsTests
 	[Fact]
 	public async Task MessageIsSentSeenUnreadReadAndListedAsSent()
 	{
-		string from = Forum.NewName(), to = Forum.NewName(), subject = "问候" + from;
+		// 收发双方的名字都是注册所允许的最长的 15 个字符
+		string from = Forum.NewName() + "12345", to = Forum.NewName() + "67890", subject = "问候" + to;
 		var sender = await Forum.Member(from);
 		var receiver = await Forum.Member(to);
 		// 正文超过 16 个字符：参数长度若仍为 16，收到的正文会被截断
@@ -39,7 +40,7 @@ public class MessageFriendStatsTests
 		await receiver.Get("/bbs/shoujianxiang.aspx");
 		var row = Regex.Match(receiver.Html, @"chakanxiaoxi\.aspx\?id=(\d+)""[^>]*>" + subject + @"</a>.*?</tr>", RegexOptions.Singleline);
 		Assert.True(row.Success, receiver.Html);
-		Assert.Contains(from, row.Value);
+		Assert.Matches(@"</a>\s*</td>\s*<td>" + from + @"\s*</td>", row.Value);
 
 		await receiver.Get("/bbs/chakanxiaoxi.aspx?id=" + row.Groups[1].Value);
 		Assert.Contains(subject, receiver.Text);

@@ -48,16 +48,22 @@ public static class Back
 		return m.Success;
 	}
 
+	// 点版块 12 页面上的“版主管理”链接（guanli.aspx）：不是本版版主的先转到版主登录页（guanlidenglu.aspx）
+	public static async Task BoardAdmin(Browser b)
+	{
+		await b.Get("/bbs/zhuti.aspx?ancestor_id=12&Page=1");
+		await b.Get(Regex.Match(b.Html, @"href=""([^""]+)"">版主管理<").Groups[1].Value);
+	}
+
 	// 会员 name 成为版块 12（数据库）的版主：管理员先撤销该版第一位版主，再在会员管理页任命 name；
-	// 会员随后经版主登录（guanlidenglu.aspx）进入本版主题管理（guanli.aspx）
+	// 已登录的会员随后点“版主管理”进入本版主题管理（guanli.aspx）
 	public static async Task Moderate(Browser m, string name)
 	{
 		var a = await Admin();
 		await Dismiss(a, name, "数据库", "1");
 		await a.Get("/bbs/admin_delhuihuan.aspx");
 		await a.Submit(new() { ["name1"] = name, ["bankuai"] = "数据库" }, button: "Button1");
-		await m.Get("/bbs/guanlidenglu.aspx?ancestor_id=12");
-		await m.Submit(new() { ["name"] = name, ["password"] = "pw123456" }, target: "denglu");
+		await BoardAdmin(m);
 	}
 
 	public static string Day(int days) => DateTime.Now.AddDays(days).ToString("yyyy-MM-dd");
@@ -88,12 +94,17 @@ public class ModeratorAdminTests
 	[Fact]
 	public async Task ModeratorLogsInListsTheBoardsTopicsSearchesThemByDateAndDeletesOne()
 	{
-		var (m, name, title, _, _) = await Thread(0);
-		var v = new Browser();
-		await v.Get("/bbs/guanlidenglu.aspx?ancestor_id=12");
-		await v.Submit(new() { ["name"] = name, ["password"] = "wrong" }, target: "denglu");
-		Assert.EndsWith("/bbs/error1.aspx", v.Url.AbsolutePath);
-		await Back.Moderate(m, name);
+		var (v, name, title, _, _) = await Thread(0);
+		await Back.Moderate(v, name);
+		Assert.EndsWith("/bbs/guanli.aspx", v.Url.AbsolutePath);
+		// 在另一台未登录的电脑上，版主经“版主管理”链接与版主登录回到本版主题管理
+		var m = new Browser();
+		await Back.BoardAdmin(m);
+		Assert.EndsWith("/bbs/guanlidenglu.aspx", m.Url.AbsolutePath);
+		await m.Submit(new() { ["name"] = name, ["password"] = "wrong" }, target: "denglu");
+		Assert.EndsWith("/bbs/error1.aspx", m.Url.AbsolutePath);
+		await Back.BoardAdmin(m);
+		await m.Submit(new() { ["name"] = name, ["password"] = "pw123456" }, target: "denglu");
 		Assert.EndsWith("/bbs/guanli.aspx", m.Url.AbsolutePath);
 		Assert.Contains("版块管理：数据库", m.Text);
 		await m.Submit(button: "Button1");

@@ -63,12 +63,19 @@ public class TopicTests
 		string fixedTitle = "固顶" + Forum.NewName(), newTitle = "新帖" + Forum.NewName();
 		int id = await Posts.Topic(m, 31, fixedTitle, "正文");
 		await Rate(m, id, "4");
-		await Posts.Topic(m, 31, newTitle, "正文");
+		int newId = await Posts.Topic(m, 31, newTitle, "正文");
 		var v = new Browser();
 		await v.Get("/bbs/zhuti.aspx?ancestor_id=31&Page=1");
 		Assert.Contains($"[固顶]</font><a href='huifu.aspx?ancestor_id=31&amp;post_id={id}&amp;Page=1'>{fixedTitle}<", v.Html);
 		Assert.InRange(v.Html.IndexOf(fixedTitle), 0, v.Html.IndexOf(newTitle));
 		Assert.Contains("fatiezi.aspx?ancestor_id=31", v.Html);
+		// 人气：主题每被打开一次加一（作者、回复数之后的一栏）
+		var renqi = @"</a></td>\s*<td>[^<]*</td>\s*<td>\d+</td>\s*<td>(\d+)</td>";
+		int before = int.Parse(Regex.Match(v.Html, newTitle + renqi).Groups[1].Value);
+		for (int i = 0; i < 2; i++)
+			await v.Get($"/bbs/huifu.aspx?ancestor_id=31&post_id={newId}&Page=1");
+		await v.Get("/bbs/zhuti.aspx?ancestor_id=31&Page=1");
+		Assert.Equal(before + 2, int.Parse(Regex.Match(v.Html, newTitle + renqi).Groups[1].Value));
 		// 版主删去这个固顶主题，免得固顶主题积满首页
 		await m.Get("/bbs/guanli.aspx?ancestor_id=31");
 		await m.Submit(button: "Button1");

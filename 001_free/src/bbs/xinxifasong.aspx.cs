@@ -107,8 +107,8 @@ namespace free.bbs
                         mycomm = new SqlCommand(words, myconn);
 
                         mycomm.Parameters.Add(new SqlParameter("@neirong", System.Data.SqlDbType.NText)).Value = TextBox1.Text;
-                        mycomm.Parameters.Add(new SqlParameter("@faqiren", System.Data.SqlDbType.Char, 12)).Value = Request.Cookies["free_huiyuan"].Value;
-                        mycomm.Parameters.Add(new SqlParameter("@jieshoufang", System.Data.SqlDbType.Char, 12)).Value = jieshouzhe.Text.Trim();
+                        mycomm.Parameters.Add(new SqlParameter("@faqiren", System.Data.SqlDbType.Char, 15)).Value = Request.Cookies["free_huiyuan"].Value;
+                        mycomm.Parameters.Add(new SqlParameter("@jieshoufang", System.Data.SqlDbType.Char, 15)).Value = jieshouzhe.Text.Trim();
                         mycomm.Parameters.Add(new SqlParameter("@time", System.Data.SqlDbType.DateTime)).Value = now;
                         mycomm.Parameters.Add(new SqlParameter("@zhuti", System.Data.SqlDbType.Char, 100)).Value = zhuti.Text;
 

@@ -14,6 +14,7 @@ namespace free.bbs
 	{
 		protected System.Web.UI.HtmlControls.HtmlTable table_1;
 		protected System.Web.UI.HtmlControls.HtmlAnchor fatie;
+		protected System.Web.UI.HtmlControls.HtmlAnchor guanli;
 		protected SqlConnection myconn;
 		protected const int Record_Per_Page=20;
 		protected int ancestor_id,nRecCount,nPageCount,nPage,nStart,nEnd;
@@ -22,10 +23,11 @@ namespace free.bbs
 		{
 			ancestor_id=int.Parse(Request.Params["ancestor_id"].ToString());
 			fatie.HRef="fatiezi.aspx?ancestor_id="+ancestor_id;
+			guanli.HRef="guanli.aspx?ancestor_id="+ancestor_id;
 
-			//读出本版主题及其回复数
+			//读出本版主题及其回复数、人气
 			myconn=new SqlConnection(Session["str_connection"].ToString());
-			string sql="select postid,zhuti,yonghuming,shijian,isfix,(select count(*) from huifu where huifu.post_id=posts.postid) as huifushu from posts where ancestor_id=@ancestor_id order by isfix desc,postid desc";
+			string sql="select postid,zhuti,yonghuming,shijian,isfix,renqi,(select count(*) from huifu where huifu.post_id=posts.postid) as huifushu from posts where ancestor_id=@ancestor_id order by isfix desc,postid desc";
 			SqlDataAdapter mydda=new SqlDataAdapter(sql,myconn);
 			mydda.SelectCommand.Parameters.Add(new SqlParameter("@ancestor_id",ancestor_id));
 			DataSet myds=new DataSet();
@@ -55,6 +57,9 @@ namespace free.bbs
 				myrow.Cells.Add(mycell);
 				mycell=new HtmlTableCell();
 				mycell.InnerText=row["huifushu"].ToString();
+				myrow.Cells.Add(mycell);
+				mycell=new HtmlTableCell();
+				mycell.InnerText=row["renqi"].ToString();
 				myrow.Cells.Add(mycell);
 				mycell=new HtmlTableCell();
 				mycell.InnerText=row["shijian"].ToString();
