@@ -52,18 +52,13 @@ namespace free.bbs
 				string guding=row["isfix"].ToString()!="0" ? "<font color=red>[固顶]</font>" : "";
 				mycell.InnerHtml=guding+"<a href='huifu.aspx?ancestor_id="+ancestor_id+"&amp;post_id="+row["postid"]+"&amp;Page=1'>"+row["zhuti"]+"</a>";
 				myrow.Cells.Add(mycell);
-				mycell=new HtmlTableCell();
-				mycell.InnerText=row["yonghuming"].ToString();
-				myrow.Cells.Add(mycell);
-				mycell=new HtmlTableCell();
-				mycell.InnerText=row["huifushu"].ToString();
-				myrow.Cells.Add(mycell);
-				mycell=new HtmlTableCell();
-				mycell.InnerText=row["renqi"].ToString();
-				myrow.Cells.Add(mycell);
-				mycell=new HtmlTableCell();
-				mycell.InnerText=row["shijian"].ToString();
-				myrow.Cells.Add(mycell);
+				//作者、回复、人气、发表时间
+				foreach(string lie in new string[]{"yonghuming","huifushu","renqi","shijian"})
+				{
+					mycell=new HtmlTableCell();
+					mycell.InnerText=row[lie].ToString();
+					myrow.Cells.Add(mycell);
+				}
 				table_1.Rows.Add(myrow);
 			}
 			Session["fenye"]=Set_daohang();
