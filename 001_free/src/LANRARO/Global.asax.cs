@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Web;
 using System.Web.SessionState;
+using System.Web.Security;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Configuration;
@@ -51,7 +52,19 @@ namespace LANRARO
 
 		protected void Application_AuthenticateRequest(Object sender, EventArgs e)
 		{
-
+			//登录 Cookie free_huiyuan 是登录页签发的加密票据（只证明用户名，不限时）：还原出用户名，验不过的当作已退出（dengchu）
+			HttpCookie huiyuan=Request.Cookies["free_huiyuan"];
+			if(huiyuan!=null)
+			{
+				try
+				{
+					huiyuan.Value=FormsAuthentication.Decrypt(huiyuan.Value).Name;
+				}
+				catch
+				{
+					huiyuan.Value="dengchu";
+				}
+			}
 		}
 
 		protected void Application_Error(Object sender, EventArgs e)

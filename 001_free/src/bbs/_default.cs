@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Web;
+using System.Web.Security;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -95,8 +96,8 @@ namespace free.bbs
            try
              {
                huiyuan.Text = Request.Cookies["free_huiyuan"].Value.ToString();
-               this.myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString()+"&amp;Page=1";
-               this.myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString()+"&amp;Page=1";
+               this.myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString()+"&Page=1";
+               this.myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString()+"&Page=1";
                Application["count"] = (int)Application["count"] + 1;
 		if (huiyuan.Text == "dengchu")
 		{
@@ -216,6 +217,7 @@ namespace free.bbs
              Label7.Text = mydataset.Tables["MyCount"].Rows[0]["MaxCount"].ToString();//max在线
              Label8.Text = mydataset.Tables["MyCount"].Rows[0]["shijian"].ToString();//时间
              Application.UnLock(); 
+             myconn.Close();
              try
              {
              myconn = new SqlConnection(Session["str_connection"].ToString());
@@ -339,12 +341,12 @@ namespace free.bbs
                 string zt,zz,zdate;
                 try
                 {
-                    if(tads2.Rows[0]["zhuti"].ToString().Length >= 15)//15个字 截取
-                    zt=tads2.Rows[0]["zhuti"].ToString().Trim().Substring(0,15)+ "<FONT color='gray'>…</font>";
+                    if(tads2.Rows[0]["zhuti"].ToString().Trim().Length >= 15)//15个字 截取
+                    zt=Server.HtmlEncode(tads2.Rows[0]["zhuti"].ToString().Trim().Substring(0,15))+ "<FONT color='gray'>…</font>";
                     else
-                    zt=tads2.Rows[0]["zhuti"].ToString().Trim();//主题
+                    zt=Server.HtmlEncode(tads2.Rows[0]["zhuti"].ToString().Trim());//主题
                     zt="<A href='huifu.aspx?post_id=" +  tads2.Rows[0]["postid"].ToString() + "&amp;ancestor_id=" + tads.Rows[y]["ancestor_id"]+"&amp;Page=1'><font face='宋体' color='#0066ff'>" + zt +"</font></A>";
-                    zz=tads2.Rows[0]["yonghuming"].ToString().Trim();//作者
+                    zz=Server.HtmlEncode(tads2.Rows[0]["yonghuming"].ToString().Trim());//作者
                     zz="<A title='点击查看作者资料' href='hyziliaochakan.aspx?UserId="+zz+"' target='_blank'><font face='宋体'><font color=#BB865E>※</font>"+zz+"<font color=#BB865E>※</font></font></a>";
                     zdate = Convert.ToDateTime(tads2.Rows[0]["shijian"]).ToLongDateString().ToString();//时间
                 }
@@ -535,7 +537,7 @@ namespace free.bbs
                 SqlDataReader myreader = mycomm.ExecuteReader();
                 if (myreader.Read())
                 {
-                    Response.Cookies["free_huiyuan"].Value = xingming.Value.ToString().Trim();
+                    Response.Cookies["free_huiyuan"].Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(xingming.Value.ToString().Trim(),false,Session.Timeout));
                      myreader.Close();
                      myconn.Close();
                     //写入上次登录时间
@@ -543,15 +545,16 @@ namespace free.bbs
                     mycomm = new SqlCommand("update huiyuan set lastlogin='" + System.DateTime.Now + "'where yonghuming=@name", myconn);
                     mycomm.Parameters.Add(new SqlParameter("@name", xingming.Value.Trim()));
                     mycomm.ExecuteNonQuery();
+                    myconn.Close();
                     Response.Redirect("default.aspx");
                 }
                 else
                 {
                     myreader.Close();
+                    myconn.Close();
                     Response.Redirect("error.aspx");
 
                 }
-                myconn.Close();
             }
 		}
 

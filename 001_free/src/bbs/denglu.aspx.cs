@@ -3,6 +3,7 @@ namespace free.bbs
 	using System;
 	using System.Data; 
 	using System.Web;
+	using System.Web.Security;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
     using System.Data.SqlClient;
@@ -60,7 +61,7 @@ namespace free.bbs
 			SqlDataReader _sqlDataReader =mycomm .ExecuteReader();
 			if (_sqlDataReader.Read())
 			{    
-				Response.Cookies["free_huiyuan"].Value=Text1.Value.Trim();
+				Response.Cookies["free_huiyuan"].Value=FormsAuthentication.Encrypt(new FormsAuthenticationTicket(Text1.Value.Trim(),false,Session.Timeout));
 				_sqlDataReader.Close(); 
 				myconn.Close();
 				myconn.Open();
@@ -68,14 +69,15 @@ namespace free.bbs
 				mycomm.Parameters.AddWithValue("@lastlogin",DateTime.Now.ToString());
 				mycomm.Parameters.AddWithValue("@name",Text1.Value.Trim());
 				mycomm.ExecuteNonQuery();
+				myconn.Close();
 				Response.Redirect("default.aspx");
 			}
 			else
 			{
 				_sqlDataReader.Close(); 
+				myconn.Close();
 				Response.Redirect("error.aspx");
 			}
-			myconn.Close();
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
+using System.Web.Security;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -68,18 +69,18 @@ namespace free.bbs
 			if (myread.Read())
 			{
 				// 设置 cookie，并且转向
-				Response.Cookies["free_huiyuan"].Value = name.Value.Trim();
+				Response.Cookies["free_huiyuan"].Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(name.Value.Trim(),false,Session.Timeout));
 				myread.Close();
+				myconn.Close();
 				Response.Redirect("guanli.aspx?ancestor_id="+Request.Params["ancestor_id"]+"");
 			}
 			else
 			{
 				myread.Close();
+				myconn.Close();
 				// 如果密码不符，则输出信息。
 				Response.Redirect("error1.aspx");
 			}
-
-			myconn.Close();
 
             
 		}
