@@ -70,7 +70,12 @@ namespace free
 			string tem3="";
 			string tem4="";
 			string tem5="";
-			reader.Read();
+			if(!reader.Read())
+			{
+				reader.Close();
+				myconn.Close();
+				Response.Redirect("error.aspx");
+			}
 			try
 			{
 				tem1=reader["email"].ToString().Trim();

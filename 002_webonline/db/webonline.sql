@@ -1,4 +1,4 @@
--- 在线人数统计 (SQL Server T-SQL). id is the visitor's IP without dots, inserted by the app: not an IDENTITY.
+-- 在线人数统计 (SQL Server T-SQL). id is the visitor's IPv4 address as a 32-bit number, inserted by the app: not an IDENTITY.
 CREATE TABLE rz_online (
     id        int NOT NULL PRIMARY KEY,
     username  nvarchar(50)  NULL,

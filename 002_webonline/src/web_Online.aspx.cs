@@ -60,11 +60,17 @@ namespace web_online
                 username = "客人";
 
             myConn.Open();//open sql
-            //开始统计
-            this.ProcessOnline();
-            //显示在线人数
-            strNumOnline = Conversions.ToString(this.GetOnline());
-            myConn.Close();//close sql
+            try
+            {
+                //开始统计
+                this.ProcessOnline();
+                //显示在线人数
+                strNumOnline = Conversions.ToString(this.GetOnline());
+            }
+            finally
+            {
+                myConn.Close();//close sql，出错时也关闭
+            }
             Response.Write("document.write(" + strNumOnline + ")");
         }
 
@@ -101,7 +107,8 @@ namespace web_online
             //获得真实的ip
             ipaddress = Request.ServerVariables["REMOTE_ADDR"];
 
-            htmlid = Strings.Replace(ipaddress, ".", "", 1, -1, 0);
+            //IPv4 地址的四个字节正好是一个 int：不会超出范围，不同地址也不会同号
+            htmlid = Conversions.ToString(BitConverter.ToInt32(System.Net.IPAddress.Parse(ipaddress).GetAddressBytes(), 0));
 
             AddPageCook(htmlid);
             strSql = "select id from rz_online where id=@id";

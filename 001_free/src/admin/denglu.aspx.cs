@@ -79,14 +79,16 @@ namespace free.admin
 					myreader.Read();
 					Session["free_quanxian"]=myreader.GetString(2).ToString().Trim();
 					Session["free_admin"]=myreader.GetString(0).ToString().Trim();
-					Response.Redirect("default.aspx");
 					myreader.Close();
 					monn.Close();
 					yonghumima.Value="";
+					Response.Redirect("default.aspx");
 
 				}
 				catch
 				{
+					//用户名或密码不对时读不到行：关闭连接（读取器随之关闭）
+					monn.Close();
 					Response.Write("<script>alert('您无权使用！！')</script>");
 				}
 				

@@ -115,6 +115,7 @@ namespace free.bbs
 				{
 					Response.Write("<script>alert('该版块的版主已经存在！')</script>");
 					mydata.Close();
+					monn.Close();
 				}
 				else
 				{
@@ -158,6 +159,7 @@ namespace free.bbs
 					else
 					{
 						myread.Close();
+						monn.Close();
 						Response.Write("<script>alert('您输入的用户不是会员！')</script>");
 					}
 				}

@@ -119,8 +119,6 @@ namespace free.bbs
 			
 			// 保存用户的换行格式
 			str=str.Replace("\r\n","<br>");
-			
-			str=str.Replace(" ","");  
 			return(str);
 		}
 

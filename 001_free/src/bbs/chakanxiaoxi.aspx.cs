@@ -26,16 +26,23 @@ namespace free.bbs
 			string xiaoxi_id=Request.Params["id"].ToString();
 			monn=new SqlConnection(Session["str_connection"].ToString());
 
-			string mysql="select faqiren,zhuti,neirong from duanxiaoxi where xiaoxi_id=@xiaoxi_id";
+			//只有收件人能看
+			string mysql="select faqiren,zhuti,neirong from duanxiaoxi where xiaoxi_id=@xiaoxi_id and jieshoufang=@jieshoufang";
 			
 			monn.Open();
 			cmd=new SqlCommand(mysql,monn);
 			cmd.Parameters.Add(new SqlParameter("@xiaoxi_id",xiaoxi_id));
+			cmd.Parameters.Add(new SqlParameter("@jieshoufang",Request.Cookies["free_huiyuan"]==null?"":Request.Cookies["free_huiyuan"].Value));
 			read=cmd.ExecuteReader();
-			read.Read();
-			fasongzhe.Text=read.GetString(0).ToString().Trim();
+			if(!read.Read())
+			{
+				read.Close();
+				monn.Close();
+				Response.Redirect("error.aspx");
+			}
+			fasongzhe.Text=Server.HtmlEncode(read.GetString(0).ToString().Trim());
 			Session["post"]=fasongzhe.Text;
-			zhuti.Text=read.GetString(1).ToString().Trim();
+			zhuti.Text=Server.HtmlEncode(read.GetString(1).ToString().Trim());
 			neirong.Text=read["neirong"].ToString();
 			
 			read.Close();

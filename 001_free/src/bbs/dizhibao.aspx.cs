@@ -33,6 +33,8 @@ namespace free.bbs
             if (!IsPostBack)
                 start = 0;
             // 在此处放置用户代码以初始化页面
+            if (Request.Cookies["free_huiyuan"] == null)
+                Response.Redirect("error.aspx");
             DataBind1();
  
         }

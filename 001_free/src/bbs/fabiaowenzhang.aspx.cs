@@ -124,6 +124,7 @@ namespace free.bbs
 							mycommand=new SqlCommand(cmdText,myconn);
 							mycommand.Parameters.AddWithValue("@yonghuming",Request.Cookies["free_huiyuan"].Value);
 							SqlDataReader myReader2=mycommand.ExecuteReader();
+							bool duchu=false;//读到了会员原来的积分等，才能在其上累加
 							try
 							{
 								if (myReader2.Read())
@@ -132,16 +133,20 @@ namespace free.bbs
 									shu2=myReader2.GetInt32(1)+1;
 									shu3=myReader2.GetInt32(2)+10;
 									shu4=myReader2.GetInt32(3)+2;
+									duchu=true;
 								}
 								myReader2.Close();
 							}
 							catch
 							{myReader2.Close();}
 
-							cmdText="UPDATE huiyuan SET jifen="+shu1+",wenzhangshu="+shu2+",jinqian="+shu3+",meili="+shu4+" WHERE yonghuming=@yonghuming";
-							mycommand=new SqlCommand(cmdText,myconn);
-							mycommand.Parameters.AddWithValue("@yonghuming",Request.Cookies["free_huiyuan"].Value);
-							mycommand.ExecuteNonQuery();
+							if(duchu)
+							{
+								cmdText="UPDATE huiyuan SET jifen="+shu1+",wenzhangshu="+shu2+",jinqian="+shu3+",meili="+shu4+" WHERE yonghuming=@yonghuming";
+								mycommand=new SqlCommand(cmdText,myconn);
+								mycommand.Parameters.AddWithValue("@yonghuming",Request.Cookies["free_huiyuan"].Value);
+								mycommand.ExecuteNonQuery();
+							}
 						}
 						Response.Write("<script>alert('已添加记录！')</script>");
 					}
@@ -168,7 +173,6 @@ namespace free.bbs
 		{
 			str=Server.HtmlEncode(str);
 			str=str.Replace("\r\n","<br>");
-			str=str.Replace(" ","");
 
 			return str;
 		}

@@ -52,6 +52,7 @@ namespace free.bbs
 		private int shu3;
 		private int shu4;
 		string path="";
+		private bool suoding=false;//版块已锁定，不能发表新主题
 		protected System.Web.UI.WebControls.RadioButtonList face;
 	
 		private void Page_Load(object sender, System.EventArgs e)
@@ -92,6 +93,7 @@ namespace free.bbs
 				myReader.Close(); 
 				myconn.Close();
 				Response.Write("<script>window.close()</script>");
+				suoding=true;
 			}
 			else{
 				myReader.Close(); 
@@ -141,6 +143,8 @@ namespace free.bbs
 		}	
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{ 
+				if(suoding)
+					return;
           		myconn.Open();
 				if(zhuti.Text=="")
 				{
@@ -246,6 +250,10 @@ namespace free.bbs
 							mycomm.Parameters.AddWithValue("@showqianming",str_html_show);
 							if(mycomm.ExecuteNonQuery()==1)
 							{
+								//附件已随本帖保存，下一帖不再带它
+								Session["filename"]="";
+								Session["houzui"]="";
+								Session["path"]="";
 								str_SqlCommand1="select jifen,fatieshu,jinqian,meili from huiyuan WHERE yonghuming=@yonghuming";
 								mycomm=new SqlCommand(str_SqlCommand1,myconn);
 								mycomm.Parameters.AddWithValue("@yonghuming",yonghuming.Text);
@@ -270,8 +278,10 @@ namespace free.bbs
 								try
 								{
 									if(mycomm.ExecuteNonQuery()==1)
+									{
+										myconn.Close();
 										Response.Redirect("fatiechenggong.aspx?ancestor_id="+Request.Params["ancestor_id"]+"&Page=1");
-
+									}
 								}
 								catch
 								{}
@@ -327,7 +337,10 @@ namespace free.bbs
 								
 								}
 
-
+								Session["filename"]="";
+								Session["houzui"]="";
+								Session["path"]="";
+								myconn.Close();
 								Response.Redirect("fatiechenggong.aspx?ancestor_id="+Request.Params["ancestor_id"]+"&Page=1");
 							}
 							catch
@@ -344,7 +357,6 @@ namespace free.bbs
 		{ 
  			str=Server.HtmlEncode(str);
             str=str.Replace("\r\n","<br>");
-			str=str.Replace(" ","");
 
 			return str;
   		}

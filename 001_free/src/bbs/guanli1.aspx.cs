@@ -21,6 +21,7 @@ namespace free.bbs
 		private string sqlstr;
 		private System.Data.SqlClient.SqlDataReader myread;
 		private string ans;
+		private bool youquan=false;//本版版主（或总版主 boardadmin）才能管理回复
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -39,10 +40,12 @@ namespace free.bbs
 					Session["leibie"]=myread["neirong"].ToString().Trim();
 					this.l_1.Text=myread["neirong"].ToString().Trim();						
 					myread.Close();
+					youquan=true;
 				}
 				catch
 				{
 					myread.Close();
+					youquan=this.Request.Cookies["free_huiyuan"].Value.ToString()=="boardadmin";
 				}
 
 
@@ -73,6 +76,8 @@ namespace free.bbs
 
 			}
 			myconn.Close();
+			if(!youquan)
+				Response.Redirect("guanlidenglu.aspx?ancestor_id="+Request.Params["ancestor_id"]+"");
 			this.BindGrid();		
 		}
 

@@ -90,7 +90,7 @@ namespace free.bbs
 						if( t_1.Text.Trim() == "" ) 
 							sqlstr = "select huifu.huifu_id as huifu_id,huifu.neirong as neirong ,huifu.yonghuming as yonghuming,huifu.shijian as shijian  from posts, huifu  where posts.ancestor_id=@ancestor_id and posts.postid=huifu.post_id order by huifu.shijian "; 
 						else 
-							sqlstr = "select huifu.huifu_id as huifu_id,huifu.neirong as neirong ,huifu.yonghuming as yonghuming,huifu.shijian as shijian  from posts ,huifu  where posts.ancestor_id="+Convert.ToInt32(ans)+" and posts.postid=huifu.post_id and huifu.shijian=@shijian "; 
+							sqlstr = "select huifu.huifu_id as huifu_id,huifu.neirong as neirong ,huifu.yonghuming as yonghuming,huifu.shijian as shijian  from posts ,huifu  where posts.ancestor_id=@ancestor_id and posts.postid=huifu.post_id and huifu.shijian=@shijian "; 
 
 						break; 
 				

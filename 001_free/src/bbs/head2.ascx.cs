@@ -21,8 +21,8 @@ namespace free.bbs
             {
                 // Throws when the free_huiyuan cookie is absent, which the catch turns into a
                 // redirect; the cookie value goes into the URL unencoded.
-                myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&amp;Page=1";
-                myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&amp;Page=1";
+                myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&Page=1";
+                myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&Page=1";
             }
             catch
             {

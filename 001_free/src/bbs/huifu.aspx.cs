@@ -162,7 +162,7 @@ namespace free.bbs
 			if(myread.Read())
 			{
 				if(myread["showqianming"].ToString()=="1")
-					Session["qianming"]="<b>我的签名：</b><br><FONT color=#66cc99>"+htmldecode(myread["qianming"].ToString())+"</font><IMG src="+myread["qianming_pic"].ToString()+" align=left border=0>";
+					Session["qianming"]="<b>我的签名：</b><br><FONT color=#66cc99>"+htmldecode(myread["qianming"].ToString())+"</font><IMG src=\""+Server.HtmlEncode(myread["qianming_pic"].ToString())+"\" align=left border=0>";
 				else
 					Session["qianming"]="";
 				if(myread["lujing"].ToString()=="")
@@ -274,7 +274,7 @@ namespace free.bbs
 						Session["huifu"]=Session["huifu"]+"<div align=right > <FONT color=#0099ff>作者于"+myds.Tables[0].Rows[i]["uptime"].ToString()+"编辑过此帖子</font></div>";
 					string qianming;
 					if(myds.Tables[0].Rows[i]["showqianming"].ToString()=="1")
-						qianming="<b>我的签名：</b><br><FONT color=#66cc99>"+htmldecode(myds.Tables[0].Rows[i]["qianming"].ToString())+"</font><br><IMG src="+myds.Tables[0].Rows[i]["qianming_pic"].ToString()+"border=0>";
+						qianming="<b>我的签名：</b><br><FONT color=#66cc99>"+htmldecode(myds.Tables[0].Rows[i]["qianming"].ToString())+"</font><br><IMG src=\""+Server.HtmlEncode(myds.Tables[0].Rows[i]["qianming_pic"].ToString())+"\" border=0>";
 					else
 						qianming="";
 					Session["huifu"]=Session["huifu"]+"<font face='宋体'><hr color=Gray  size=1  ><LI>"+qianming+"</font></td></tr>";
@@ -343,6 +343,8 @@ namespace free.bbs
 			string ext		= myread["attachfileext"].ToString().Trim();
 			string filename = myread["attachfile"].ToString().Trim();
 			string path		= myread["lujing"].ToString()+filename;
+			myread.Close();
+			myconn.Close();
 			if(! System.IO.File.Exists(path))
 				Response.Redirect("download_wrong.aspx");
 			else
@@ -352,8 +354,6 @@ namespace free.bbs
 				this.Page.Response.AddHeader("Content-Disposition","attachment;filename="+filename);  
 				this.Page.Response.WriteFile(path);  
 				this.Page.Response.End(); 
-				myread.Close();
-				myconn.Close();
 			}
 		}
 
@@ -486,11 +486,9 @@ namespace free.bbs
 							}
 
 							Info.Value="";
-
+							myconn.Close();
 
 							Response.Redirect("huifu.aspx?ancestor_id="+Request.Params["ancestor_id"]+"&post_id="+int.Parse(Request.Params["post_id"].ToString())+"&Page="+nPageCount+"");
-						
-							myconn.Close();
 
 
 						}
@@ -519,8 +517,9 @@ namespace free.bbs
 		} 
 		private   string htmldecode(string   str) 
 		{ 
-			str   =  Server.HtmlDecode(str);
-			str   =   str.Replace("\r\n","<br>"); 
+			//库里的文字有编码过的，也有原样的：还原后再编码显示，只保留换行
+			str   =  Server.HtmlEncode(Server.HtmlDecode(str));
+			str   =   str.Replace("&lt;br&gt;","<br>").Replace("\r\n","<br>"); 
 			return str; 
 		} 
 

@@ -49,7 +49,7 @@ namespace free.bbs
 				Response.Redirect("error.aspx");
 			}
 			shijian.Text=now.ToString("yyyy-MM-dd");
-			time.Text=now.ToString("hh:mm");
+			time.Text=now.ToString("HH:mm");
 			string username=Request.Params["UserId"];
 			//建立数据库连接对象
 			myconn=new SqlConnection(Session["str_connection"].ToString());
@@ -110,9 +110,9 @@ namespace free.bbs
 				zhuce.Text=mydatareader["zhuceshijian"].ToString();
 			
 				this.denglu.Text=mydatareader["lastlogin"].ToString();
-				mydatareader.Close();
-				myconn.Close();
 			}
+			mydatareader.Close();
+			myconn.Close();
 		}
 
 		#region Web 窗体设计器生成的代码

@@ -90,8 +90,8 @@ namespace free.bbs
 					{
 						mycell.Controls.Add(new LiteralControl("<tr height='22'><td height='22' class='tableBody1'><a href='chakanxiaoxi.aspx?id=" 
 							+ myset.Tables["haina"].Rows[i]["xiaoxi_id"] + "' target='_blank'>" 
-							+ myset.Tables["haina"].Rows[i]["zhuti"].ToString().Trim() + "</a></td>"
-							+ "<td height='20' class='tableBody1'>" + myset.Tables["haina"].Rows[i]["faqiren"].ToString() + "</td>"
+							+ Server.HtmlEncode(myset.Tables["haina"].Rows[i]["zhuti"].ToString().Trim()) + "</a></td>"
+							+ "<td height='20' class='tableBody1'>" + Server.HtmlEncode(myset.Tables["haina"].Rows[i]["faqiren"].ToString()) + "</td>"
 							+ "<td height='20' class='tableBody1'>" + myset.Tables["haina"].Rows[i]["shijian"].ToString() + "</td></tr>"));
 						myrow.Cells.Add(mycell);
 						peter1.Rows.Add(myrow);
@@ -116,7 +116,7 @@ namespace free.bbs
 						jiaru="<tr height='23'><td height='23' align='right' colspan='3' class='tableBody1'>"
 							+"<a href='kongzhiye.aspx?xiaoxi_page=1&amp;wenzhang_page=1'>首页</a>&nbsp;&nbsp;"
 							+"上一页&nbsp;&nbsp;下一页&nbsp;&nbsp;末页</td></tr>";
-						ncount1 = System.Convert.ToInt32(Request.Params["xiaoxi_page"].ToString());
+						ncount1 = System.Convert.ToInt32(Request.Params["xiaoxi_page"] ?? "1");
 					a1*=a3*ncount1 - 1;
 					for(int i4=a1;i4<(a1+10);i4++)
 					{
@@ -125,9 +125,9 @@ namespace free.bbs
 							mycell.Controls.Add(new LiteralControl("<tr height='22'><td height='23' class='tableBody1'>"
 								+ "<a href='chakanxiaoxi.aspx?id=" 
 								+ myset.Tables["haina"].Rows[i4]["xiaoxi_id"] + "' target='_blank'>" 
-								+ myset.Tables["haina"].Rows[i4]["zhuti"].ToString().Trim()
+								+ Server.HtmlEncode(myset.Tables["haina"].Rows[i4]["zhuti"].ToString().Trim())
 								+ "</a></td><td height='20' class='tableBody1'>"
-								+ myset.Tables["haina"].Rows[i4]["faqiren"].ToString() + "</td>"
+								+ Server.HtmlEncode(myset.Tables["haina"].Rows[i4]["faqiren"].ToString()) + "</td>"
 								+ "<td height='20' class='tableBody1'>" 
 								+ myset.Tables["haina"].Rows[i4]["shijian"].ToString() + "</td></tr>"));
 							myrow.Cells.Add(mycell);
@@ -231,8 +231,8 @@ namespace free.bbs
 						jiaru="<tr height='23'><td height='23' align='right' colspan='3' class='tableBody1'>"
 							+"<a href='kongzhiye.aspx?xiaoxi_page=1&amp;wenzhang_page=1'>首页</a>&nbsp;&nbsp;"
 							+"上一页&nbsp;&nbsp;下一页&nbsp;&nbsp;末页</td></tr>";
-					ncount1 = System.Convert.ToInt32(Request.Params["xiaoxi_page"].ToString());
-					ncount2 = System.Convert.ToInt32(Request.Params["wenzhang_page"].ToString());
+					ncount1 = System.Convert.ToInt32(Request.Params["xiaoxi_page"] ?? "1");
+					ncount2 = System.Convert.ToInt32(Request.Params["wenzhang_page"] ?? "1");
 					a1*=a3*ncount2 - 1;
 					for(int i4=a1;i4<(a1+10);i4++)
 					{

@@ -132,7 +132,7 @@ namespace free.bbs
 					else
 						mytable="<TD class='tablebody1'"+"Align='center' height='20'>"+"<IMG align='absmiddle'alt='开放主题' src='./images/folder.gif'>"+"</td>";
 					mytable=mytable+"<TD  class='tablebody2'"+"  height='20'>"+"<IMG runat='sever' style='CURSOR: hand'  src='./images/plus.gif'>"+"<A BgColor='#ffffff '"+" href='huifu.aspx?post_id="+int.Parse(mydataset.Tables["myzhuti"].Rows[i]["postid"].ToString())+"&amp;ancestor_id="+mydataset.Tables["myzhuti"].Rows[i]["ancestor_id"]+"&amp;Page=1'>"+"<font face='宋体'>"+mydataset.Tables["myzhuti"].Rows[i]["zhuti"].ToString()+"</font>"+"</A>"+"</td>";
-					mytable=mytable+"<TD class='tablebody1'"+"Align='center' height='20'>"+mydataset.Tables["myzhuti"].Rows[i]["yonghuming"].ToString()+"</td>";
+					mytable=mytable+"<TD class='tablebody1'"+"Align='center' height='20'>"+Server.HtmlEncode(mydataset.Tables["myzhuti"].Rows[i]["yonghuming"].ToString())+"</td>";
 					string strSqlz="SELECT count(*)as huifushu FROM huifu where post_id="+int.Parse(mydataset.Tables["myzhuti"].Rows[i]["postid"].ToString())+" ";
 					mydda=new SqlDataAdapter(strSqlz,myconn);
 
@@ -148,7 +148,7 @@ namespace free.bbs
 					mydd2.TableName="huifu";
 					try
 					{
-						h_yonghuming=mydd2.Rows[0]["yonghuming"].ToString();
+						h_yonghuming=Server.HtmlEncode(mydd2.Rows[0]["yonghuming"].ToString());
 						h_shijian=mydd2.Rows[0]["shijian"].ToString();
 					}
 					catch
@@ -197,6 +197,7 @@ namespace free.bbs
 			if(nPage==nPageCount)
 				str_Next="&nbsp;"+"下一页";
 			Session["fenye"]=str_Previous+str_Next;
+			myconn.Close();
 
 		}
 

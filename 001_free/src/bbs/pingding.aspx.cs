@@ -21,6 +21,7 @@ namespace free.bbs
 		protected SqlConnection myconn;
 		protected SqlCommand mycomm;
 		private SqlDataReader myread;
+		private bool youquan=false;//通过了身份验证才能评定
 
 		// Operations
 		private void  Page_Load(Object sender, EventArgs e)
@@ -34,6 +35,7 @@ namespace free.bbs
 				if(Request.Cookies["free_huiyuan"].Value.ToString()=="siteadmin")
 				{
 					//超级管理员可以消除
+					youquan=true;
 				}
 				else
 				{
@@ -52,6 +54,7 @@ namespace free.bbs
 								myread.Read();
 								string neirong=myread["neirong"].ToString().Trim();
 								myread.Close();
+								youquan=true;
 							}
 							catch
 							{
@@ -109,6 +112,8 @@ namespace free.bbs
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			string strSql;
+			if(!youquan)
+				return;
 			if(RadioButtonList1.SelectedValue=="1")
 				strSql="update posts set  isceam=2,islock=0 where postid=@postid";
 			else if(RadioButtonList1.SelectedValue=="2")
@@ -118,14 +123,20 @@ namespace free.bbs
 			else
 				strSql="update posts set  isfix=1,islock=0 where postid=@postid";	
 
-			mycomm=new SqlCommand(strSql,myconn);
+			//只评定所验证版块里的主题
+			mycomm=new SqlCommand(strSql+" and ancestor_id=@ancestor_id",myconn);
 			mycomm.Parameters.Add(new SqlParameter("@postid",Request.Params["post_id"]));
+			mycomm.Parameters.Add(new SqlParameter("@ancestor_id",Request.Params["ancestor_id"]));
 			mycomm.Connection.Open();
 			try
 			{
-				mycomm.ExecuteNonQuery();
-				Response.Write("<script>alert('评定成功')</script>");
-				Response.Write("<script>window.close()</script>");
+				if(mycomm.ExecuteNonQuery()>0)
+				{
+					Response.Write("<script>alert('评定成功')</script>");
+					Response.Write("<script>window.close()</script>");
+				}
+				else
+					Response.Write("<script>alert('评定失败')</script>");
 			}
 			catch
 			{

@@ -18,7 +18,9 @@
 				<HeaderStyle BackColor="#e8f0fb"></HeaderStyle>
 				<PagerStyle Mode="NumericPages"></PagerStyle>
 				<Columns>
-					<asp:HyperLinkColumn DataNavigateUrlField="xiaoxi_id" DataNavigateUrlFormatString="chakanxiaoxi.aspx?id={0}" DataTextField="zhuti" HeaderText="主题" Target="_blank"></asp:HyperLinkColumn>
+					<asp:TemplateColumn HeaderText="主题">
+						<ItemTemplate><a href="chakanxiaoxi.aspx?id=<%# DataBinder.Eval(Container.DataItem,"xiaoxi_id") %>" target="_blank"><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem,"zhuti").ToString()) %></a></ItemTemplate>
+					</asp:TemplateColumn>
 					<asp:BoundColumn DataField="faqiren" HeaderText="发送人"></asp:BoundColumn>
 					<asp:BoundColumn DataField="shijian" HeaderText="时间"></asp:BoundColumn>
 				</Columns>

@@ -36,7 +36,7 @@ namespace free.bbs
         {
             try
             {
-                shui.Text = Request.Cookies["free_huiyuan"].Value.ToString();
+                shui.Text = Server.HtmlEncode(Request.Cookies["free_huiyuan"].Value.ToString());
             }
             catch
             {
@@ -109,7 +109,7 @@ namespace free.bbs
             {
                 Response.Write("数据库连接错误！！");
             }
-            string link1 = "select sheng from huiyuan";
+            string link1 = "select distinct sheng from huiyuan";
             //得到查询结果
             try
             {
@@ -140,7 +140,7 @@ namespace free.bbs
                             myread.Close();
                             myrow = new HtmlTableRow();
                             mycell = new HtmlTableCell();
-                            string city = ds.Tables["sheng"].Rows[i]["sheng"].ToString();
+                            string city = Server.HtmlEncode(ds.Tables["sheng"].Rows[i]["sheng"].ToString());
                             if (j > 10 && j <= 20)
                             {
                                 j = i - 9;

@@ -60,21 +60,25 @@ namespace free.bbs
 			mycomm.Parameters.Add(new SqlParameter("@yonghuming",name.Text));
 			SqlDataReader myread;
 			myread=mycomm.ExecuteReader();
-			if(myread.Read())
+			try
 			{
-				MailMessage message = new MailMessage();
-			    message.To=myread["email"].ToString().Trim();
-				message.From="service@mail.example";
-				message.Subject="海纳会员取回注册密码";
-				message.Body="欢迎您成为海纳的一分子，请您记住您的资料：用户名："
-					+myread["yonghuming"]+"，密码："+myread["mima"]+"．希望您能多提宝贵的意见！";
-                
-				SmtpMail.Send(message);
-				
-				
-				myconn.Close();
+				if(myread.Read())
+				{
+					MailMessage message = new MailMessage();
+				    message.To=myread["email"].ToString().Trim();
+					message.From="service@mail.example";
+					message.Subject="海纳会员取回注册密码";
+					message.Body="欢迎您成为海纳的一分子，请您记住您的资料：用户名："
+						+myread["yonghuming"]+"，密码："+myread["mima"]+"．希望您能多提宝贵的意见！";
+	                
+					SmtpMail.Send(message);
+				}
+			}
+			finally
+			{
+				//查无此人或发信出错时也要关闭
 				myread.Close();
-			
+				myconn.Close();
 			}
 		}
 	}

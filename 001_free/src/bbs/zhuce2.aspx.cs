@@ -83,13 +83,17 @@ namespace free.bbs
 			myread=mycomm_1.ExecuteReader();
 			if(myread.Read())
 			{
-				Response.Redirect("zhucewrong.aspx?id=1");
-				myconn_1.Close();
 				myread.Close();
+				myconn_1.Close();
+				Response.Redirect("zhucewrong.aspx?id=1");
 			}
 			else
 			if(t_mima.Text!=t_rimima.Text)
+			{
+				myread.Close();
+				myconn_1.Close();
 				Response.Redirect("zhucewrong.aspx?id=2");
+			}
 			else
 			if(Page.IsValid)
 			{
@@ -127,11 +131,19 @@ namespace free.bbs
 					{
 
 					}
-					Response.Redirect("zhuce_success.aspx");
 					myconn_1.Close();
+					Response.Redirect("zhuce_success.aspx");
 				}
 				else
+				{
+					myconn_1.Close();
 					Response.Redirect("zhucewrong.aspx?id=3");
+				}
+			}
+			else
+			{
+				myread.Close();
+				myconn_1.Close();
 			}
 		}
 
@@ -148,10 +160,12 @@ namespace free.bbs
 			myread=mycomm_1.ExecuteReader();
 			if(myread.Read())
 			{
-				Response.Redirect("zhucewrong.aspx?id=1");
-				myconn_1.Close();
 				myread.Close();
+				myconn_1.Close();
+				Response.Redirect("zhucewrong.aspx?id=1");
 			}		
+			myread.Close();
+			myconn_1.Close();
 		}
 
 

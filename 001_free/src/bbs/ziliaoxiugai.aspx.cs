@@ -63,6 +63,10 @@ namespace free.bbs
 			{//绑定省
 				for(int i=0 ;i<=d_sheng.Items.Count-1;i++)
 					if(d_sheng.Items[i].Value==reader["sheng"].ToString().Trim())d_sheng.Items[i].Selected=true;
+				//按省填入城市，并选中原来的城市
+				d_sheng_SelectedIndexChanged(d_sheng,EventArgs.Empty);
+				for(int i=0 ;i<=d_shi.Items.Count-1;i++)
+					if(d_shi.Items[i].Value==reader["shi"].ToString().Trim())d_shi.Items[i].Selected=true;
 			}
 			catch{}
 
@@ -193,6 +197,7 @@ namespace free.bbs
 					if(File1.PostedFile.ContentLength>50000) 
 					{
 						Response.Write ("<script>alert('你上载的文件或者上传的文件长度不能超过50K!')</script>");
+						mycon.Close();
 						return;
 					}
 					
@@ -210,6 +215,7 @@ namespace free.bbs
 					{ 
 						Response.Write ("<script>alert('该图片文件名已经存在')</script>");
 						tongguo=false;
+						mycon.Close();
 						return;
 					}
 					
@@ -296,7 +302,6 @@ namespace free.bbs
 		{
 			str=Server.HtmlEncode(str);
 			str=str.Replace("\r\n","<br>");
-			str=str.Replace(" ","");
 
 			return str;
 		}

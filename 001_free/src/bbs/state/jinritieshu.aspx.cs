@@ -32,7 +32,7 @@ namespace free.bbs.state
 			
 			System.DateTime time1=time.AddDays(1);
 			try{
-				shui.Text=Request.Cookies["free_huiyuan"].Value.ToString();
+				shui.Text=Server.HtmlEncode(Request.Cookies["free_huiyuan"].Value.ToString());
 			}catch{shui.Text="游客";}
 			try
 			{
@@ -163,6 +163,7 @@ namespace free.bbs.state
 			catch
 			{
 			}
+			monn.Close();
 		}
 		System.DateTime time=System.DateTime.Today;
 		System.DateTime time1=System.DateTime.Now;

@@ -35,7 +35,7 @@ namespace free.bbs.state
 			
 			System.DateTime time3=time1.AddDays(1);
 			try{
-				shui.Text=Request.Cookies["free_huiyuan"].Value.ToString();
+				shui.Text=Server.HtmlEncode(Request.Cookies["free_huiyuan"].Value.ToString());
 			}catch{shui.Text="游客";}
 			try
 			{

@@ -179,7 +179,6 @@ namespace free.bbs.state
 							myrow.Cells.Add(mycell);
 							liu.Rows.Add(myrow);
 						}
-						monn.Close();
 
 					}
 					catch
@@ -190,6 +189,7 @@ namespace free.bbs.state
 				catch
 				{
 				}
+				monn.Close();
 
 		}
 
