@@ -26,9 +26,10 @@ public class HomeLoginTests
 		Assert.Contains("其他话题", Group(b.Html, "Table113", null));
 		int before = Topics(b.Html, 31);
 
+		// 标题末尾的空格不算进首页的 15 字截取
 		var title = "t" + Guid.NewGuid().ToString("N")[..8];
 		await b.Get("/bbs/fatiezi.aspx?ancestor_id=31");
-		await b.Submit(new() { ["zhuti"] = title, ["Info"] = "首页计数" }, target: "Submit1");
+		await b.Submit(new() { ["zhuti"] = title + new string(' ', 10), ["Info"] = "首页计数" }, target: "Submit1");
 		await b.Get("/bbs/default.aspx");
 		Assert.True(Topics(b.Html, 31) > before);
 		Assert.Contains(title, Group(b.Html, "Table113", null));
@@ -44,6 +45,7 @@ public class HomeLoginTests
 		await home.Submit(new() { ["xingming"] = name, ["password"] = "pw123456" }, button: "Button1");
 		Assert.EndsWith("/bbs/default.aspx", home.Url.AbsolutePath);
 		Assert.Contains("欢迎您， " + name, home.Text);
+		Assert.Contains("href=\"myzhuti.aspx?name=" + name + "&amp;Page=1\"", home.Html);
 
 		var b = new Browser();
 		await Forum.Login(b, name, "wrong1");

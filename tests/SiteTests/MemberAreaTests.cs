@@ -26,7 +26,7 @@ public class MemberAreaTests
 		await b.Get("/bbs/fabiaowenzhang.aspx");
 		await b.Submit(new() { ["biaoti"] = "", ["neirong"] = "正文" }, button: "tijiao");
 		Assert.Contains("标题、内容都不能为空", b.Html);
-		var title = "文章" + Forum.NewName();
+		var title = "文章 " + Forum.NewName();
 		await b.Submit(new() { ["biaoti"] = title, ["leibie"] = "经验心得", ["neirong"] = "正文" }, button: "tijiao");
 		Assert.Contains("已添加记录", b.Html);
 		await b.Get(Panel);
@@ -44,17 +44,22 @@ public class MemberAreaTests
 		await b.Submit(new() { ["d_sheng"] = "湖南" }, target: "d_sheng");
 		await b.Submit(new()
 		{
-			["d_shi"] = "岳阳市", ["shengri"] = "1990-5-6", ["xingbie"] = "女", ["touxiang"] = "江湖侠客", ["qianming"] = "天天向上",
+			["d_shi"] = "岳阳市", ["shengri"] = "1990-5-6", ["xingbie"] = "女", ["touxiang"] = "江湖侠客", ["qianming"] = "天天 向上",
 		}, button: "Button1", files: new() { ["File1"] = (name + ".gif", gif) });
 		Assert.Contains("资料修改成功", b.Html);
 		await b.Get(Panel);
 		Assert.Contains("湖南岳阳市", b.Text);
 		Assert.Contains("江湖侠客", b.Text);
 		Assert.Contains("1990", b.Text);
-		Assert.Contains("天天向上", b.Text);
+		Assert.Contains("天天 向上", b.Text);
 		Assert.Contains("qianming_pic/" + name + ".gif", b.Html);
 		await b.Get("/bbs/qianming_pic/" + name + ".gif");
 		Assert.Equal(gif, b.Body);
+		// 再次打开资料页、不改省份就保存：城市照旧
+		await b.Get("/bbs/ziliaoxiugai.aspx");
+		await b.Submit(button: "Button1");
+		await b.Get(Panel);
+		Assert.Contains("湖南岳阳市", b.Text);
 	}
 
 	[Fact]
@@ -73,6 +78,8 @@ public class MemberAreaTests
 	public async Task ContactDetailsSendAVisitorNotLoggedInToTheLogin()
 	{
 		var b = new Browser();
+		await b.Get("/bbs/dizhibao.aspx");
+		Assert.Equal("/bbs/error.aspx", b.Url.AbsolutePath);
 		await b.Get("/lianxiziliao.aspx");
 		Assert.Equal("/error.aspx", b.Url.AbsolutePath);
 		await b.Get("bbs/denglu.aspx");

@@ -1,4 +1,5 @@
 // 会员区：短消息（发送、收件箱、查看、发件箱）、好友与地址簿、统计页（会员分布与各版统计）
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -23,7 +24,7 @@ public class MessageFriendStatsTests
 	public async Task MessageIsSentSeenUnreadReadAndListedAsSent()
 	{
 		// 收发双方的名字都是注册所允许的最长的 15 个字符
-		string from = Forum.NewName() + "12345", to = Forum.NewName() + "67890", subject = "问候" + to;
+		string from = Forum.NewName() + "12345", to = Forum.NewName() + "67890", subject = "问候" + to + " 1<2";
 		var sender = await Forum.Member(from);
 		var receiver = await Forum.Member(to);
 		// 正文超过 16 个字符：参数长度若仍为 16，收到的正文会被截断
@@ -37,11 +38,15 @@ public class MessageFriendStatsTests
 		Assert.Contains("短消息发送成功", sender.Html);
 
 		Assert.Equal(unread + 1, await Unread(receiver));
+		Assert.Contains(subject, receiver.Text);
 		await receiver.Get("/bbs/shoujianxiang.aspx");
-		var row = Regex.Match(receiver.Html, @"chakanxiaoxi\.aspx\?id=(\d+)""[^>]*>" + subject + @"</a>.*?</tr>", RegexOptions.Singleline);
+		var row = Regex.Match(receiver.Html, @"chakanxiaoxi\.aspx\?id=(\d+)""[^>]*>" + WebUtility.HtmlEncode(subject) + @"</a>.*?</tr>", RegexOptions.Singleline);
 		Assert.True(row.Success, receiver.Html);
 		Assert.Matches(@"</a>\s*</td>\s*<td>" + from + @"\s*</td>", row.Value);
 
+		// 只有收件人能看这条短消息
+		await sender.Get("/bbs/chakanxiaoxi.aspx?id=" + row.Groups[1].Value);
+		Assert.DoesNotContain(body, sender.Text);
 		await receiver.Get("/bbs/chakanxiaoxi.aspx?id=" + row.Groups[1].Value);
 		Assert.Contains(subject, receiver.Text);
 		Assert.Contains(body, receiver.Text);
@@ -50,6 +55,23 @@ public class MessageFriendStatsTests
 
 		await sender.Get("/xinxi.aspx");
 		Assert.Matches(subject + @"</td>\s*<td>" + to, sender.Html);
+	}
+
+	// 收到十条以上短消息后，不带页码参数打开控制面板
+	[Fact]
+	public async Task ControlPanelWithMoreThanTenMessagesOpensWithoutPageNumbers()
+	{
+		string to = Forum.NewName();
+		var sender = await Forum.Member(Forum.NewName());
+		var receiver = await Forum.Member(to);
+		for (int i = 0; i < 10; i++)
+		{
+			await sender.Get("/bbs/xinxifasong.aspx?jieshouren=" + to);
+			await sender.Submit(new() { ["zhuti"] = "第" + i + "条", ["TextBox1"] = "正文" }, target: "fasong");
+		}
+		await receiver.Get("/bbs/kongzhiye.aspx");
+		Assert.Equal(HttpStatusCode.OK, receiver.Status);
+		Assert.Contains("海纳百川全体管理员欢迎您的加入", receiver.Text);
 	}
 
 	[Fact]
@@ -85,10 +107,15 @@ public class MessageFriendStatsTests
 		Assert.Contains("id=\"shui\">" + me + "<", b.Html);
 		var before = b.Html.Contains("※" + sheng + "※") ? Count(b.Html, "※" + sheng + "※") : 0;
 
-		await b.Get("/bbs/ziliaoxiugai.aspx");
-		await b.Submit(new() { ["d_sheng"] = sheng, ["shengri"] = "1990-1-1" }, button: "Button1");
+		// 同一省的两位会员：该省只占一行
+		foreach (var m in new[] { b, await Forum.Member(Forum.NewName()) })
+		{
+			await m.Get("/bbs/ziliaoxiugai.aspx");
+			await m.Submit(new() { ["d_sheng"] = sheng, ["shengri"] = "1990-1-1" }, button: "Button1");
+		}
 		await b.Get("/bbs/yonghuzhuce.aspx");
-		Assert.Equal(before + 1, Count(b.Html, "※" + sheng + "※"));
+		Assert.Equal(before + 2, Count(b.Html, "※" + sheng + "※"));
+		Assert.Single(Regex.Matches(b.Html, "※" + sheng + "※"));
 	}
 
 	[Fact]

@@ -123,6 +123,10 @@ public class ModeratorAdminTests
 	public async Task ModeratorListsSearchesAndDeletesTheRepliesOfATopicAndOfTheBoard()
 	{
 		var (m, name, _, post, r) = await Thread(2);
+		// 不是本版版主的会员打开回复管理，转到版主登录
+		var other = await Forum.Member(Forum.NewName());
+		await other.Get($"/bbs/guanli1.aspx?ancestor_id=12&post_id={post}");
+		Assert.EndsWith("/bbs/guanlidenglu.aspx", other.Url.AbsolutePath);
 		await Back.Moderate(m, name);
 		await m.Get($"/bbs/guanli1.aspx?ancestor_id=12&post_id={post}");
 		Assert.Contains(r[0], m.Html);
@@ -152,11 +156,24 @@ public class ModeratorAdminTests
 		Assert.Contains(r[0], m.Html);
 	}
 
+	// 评定只由本版版主做，也只对本版的主题
 	[Fact]
 	public async Task ModeratorMarksATopicDigestFixedAndLocked()
 	{
 		var (m, name, title, post, _) = await Thread(0);
+		await m.Get($"/bbs/pingding.aspx?ancestor_id=12&post_id={post}");
+		Assert.Contains("你无权评定该主题", m.Html);
+		await m.Submit(new() { ["RadioButtonList1"] = "1" }, button: "Button1");
+		Assert.DoesNotContain("评定成功", m.Html);
 		await Back.Moderate(m, name);
+		var elsewhere = "别版" + name;
+		int other = await Posts.Topic(m, 11, elsewhere, "正文");
+		await m.Get($"/bbs/pingding.aspx?ancestor_id=12&post_id={other}");
+		await m.Submit(new() { ["RadioButtonList1"] = "1" }, button: "Button1");
+		Assert.Contains("评定失败", m.Html);
+		await m.Get("/bbs/jinghua.aspx");
+		Assert.DoesNotContain(title, m.Html);
+		Assert.DoesNotContain(elsewhere, m.Html);
 		foreach (var v in new[] { "1", "4", "2" })
 		{
 			await m.Get($"/bbs/pingding.aspx?ancestor_id=12&post_id={post}");

@@ -42,6 +42,18 @@ public class OnlineCounterTests
 		Assert.Equal(had2 ? n : n + 1, await Visit(new Browser("127.0.0.2")));
 	}
 
+	// 去掉点后数字相同的两个地址各算一人；去掉点后超出 int 的地址也能计数
+	[Fact]
+	public async Task AddressesWithTheSameDigitsAndLongAddressesAreEachListed()
+	{
+		var ips = new[] { "127.0.11.2", "127.0.1.12", "127.100.100.100" };
+		foreach (var ip in ips)
+			await Visit(new Browser(ip));
+		var listed = Ips(await Unpaged());
+		foreach (var ip in ips)
+			Assert.Contains(ip, listed);
+	}
+
 	[Fact]
 	public async Task ListShowsSystemAndBrowserFromTheUserAgent()
 	{

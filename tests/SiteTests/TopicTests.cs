@@ -7,7 +7,7 @@ namespace SiteTests;
 // 供其他测试复用：以会员身份发表主题与回复
 public static class Posts
 {
-	// 在版块 board 发表主题（经 bbs/fatiezi.aspx），返回新主题的 post_id（取自“我的主题”）；标题勿含空格
+	// 在版块 board 发表主题（经 bbs/fatiezi.aspx），返回新主题的 post_id（取自“我的主题”）
 	public static async Task<int> Topic(Browser b, int board, string title, string body,
 		(string name, byte[] data)? file = null)
 	{
@@ -18,11 +18,13 @@ public static class Posts
 		return int.Parse(Regex.Match(b.Html, @"post_id=(\d+)[^>]*>(?:<[^>]*>)*" + Regex.Escape(title) + "<").Groups[1].Value);
 	}
 
-	// 回复主题（经 bbs/huifu.aspx 第一页的回复表单）
-	public static async Task Reply(Browser b, int board, int postId, string body)
+	// 回复主题（经 bbs/huifu.aspx 第一页的回复表单）；qianming：回复下显示签名
+	public static async Task Reply(Browser b, int board, int postId, string body, bool qianming = false)
 	{
 		await b.Get($"/bbs/huifu.aspx?ancestor_id={board}&post_id={postId}&Page=1");
-		await b.Submit(new() { ["Info"] = body }, target: "Submit1");
+		var f = new Dictionary<string, string> { ["Info"] = body };
+		if (qianming) f["qianming_2"] = "on";
+		await b.Submit(f, target: "Submit1");
 	}
 }
 
@@ -97,6 +99,7 @@ public class TopicTests
 		Assert.Contains("当前版块：<b></b>", v.Html);
 	}
 
+	// 附件只经主题页下载，上传目录不直接送出；之后不带附件的新主题也就没有附件
 	[Fact]
 	public async Task PostedTopicWithAttachmentShowsInItsBoard()
 	{
@@ -109,27 +112,38 @@ public class TopicTests
 		Assert.EndsWith("/bbs/fatiechenggong.aspx", b.Url.AbsolutePath);
 		await b.Get("/bbs/zhuti.aspx?ancestor_id=21&Page=1");
 		Assert.Matches(@"huifu\.aspx\?ancestor_id=21&amp;post_id=\d+&amp;Page=1'>" + title + "<", b.Html);
+		await b.Get("/bbs/upload/" + file);
+		Assert.Equal(System.Net.HttpStatusCode.Forbidden, b.Status);
+
+		int id = await Posts.Topic(b, 21, "无附件" + Forum.NewName(), "正文");
+		await b.Get($"/bbs/huifu.aspx?ancestor_id=21&post_id={id}&Page=1");
+		Assert.DoesNotContain("name=\"xiazai\"", b.Html);
 	}
 
-	// 种子版块 3 为锁定版块（islock=1）
+	// 种子版块 3 为锁定版块（islock=1）：提示之后照样提交也不会发表
 	[Fact]
 	public async Task LockedBoardRefusesANewTopic()
 	{
 		var b = await Forum.Member(Forum.NewName());
+		var title = "锁定" + Forum.NewName();
 		await b.Get("/bbs/fatiezi.aspx?ancestor_id=3");
 		Assert.Contains("该论坛模块已经被锁定，不能发表新主题", b.Html);
+		await b.Submit(new() { ["zhuti"] = title, ["Info"] = "正文" }, target: "Submit1");
+		await b.Get("/bbs/myzhuti.aspx?Page=1");
+		Assert.DoesNotContain(title, b.Html);
 	}
 
-	// 不带表情的回复也要显示其文字
+	// 不带表情的回复也要显示其文字（原样显示，含“<”）与回复者的签名图片
 	[Fact]
 	public async Task TopicShowsAReplyAndItsAttachmentDownloads()
 	{
 		var b = await Forum.Member(Forum.NewName());
-		string title = "下载" + Forum.NewName(), reply = "回复" + Forum.NewName();
+		string title = "下载" + Forum.NewName(), reply = "回复" + Forum.NewName() + " 1<2 且 3>2";
 		int id = await Posts.Topic(b, 1, title, "正文", (Forum.NewName() + ".txt", Bytes("附件内容")));
-		await Posts.Reply(b, 1, id, reply);
+		await Posts.Reply(b, 1, id, reply, qianming: true);
 		Assert.Contains(title, b.Text);
 		Assert.Contains(reply, b.Text);
+		Assert.Contains("<IMG src=\"./qianming_pic/moren.GIF\" border=0>", b.Html);
 		await b.Get($"/bbs/huifu.aspx?ancestor_id=1&post_id={id}&Page=1");
 		await b.Submit(new() { ["xiazai.x"] = "5", ["xiazai.y"] = "5" });
 		Assert.StartsWith("附件内容", System.Text.Encoding.UTF8.GetString(b.Body));
@@ -139,23 +153,23 @@ public class TopicTests
 	public async Task MemberEditsTheirTopicAndTheirReply()
 	{
 		var b = await Forum.Member(Forum.NewName());
-		string title = "编辑" + Forum.NewName(), page;
+		string title = "编辑 " + Forum.NewName(), page;
 		int id = await Posts.Topic(b, 11, title, "旧正文");
 		await Posts.Reply(b, 11, id, "旧回复");
 		page = b.Url.PathAndQuery;
 		var huifuId = Regex.Match(b.Html, @"bianji_huitie\.aspx\?huifu_id=(\d+)").Groups[1].Value;
 		await b.Get($"/bbs/bianji_zhuti.aspx?post_id={id}");
 		Assert.Equal(title, b.FormFields()["TextBox1"]);
-		await b.Submit(new() { ["TextBox1"] = title + "改", ["TextBox2"] = "新正文" }, button: "Button1");
+		await b.Submit(new() { ["TextBox1"] = title + " 改", ["TextBox2"] = "新 正文" }, button: "Button1");
 		Assert.Contains("编辑成功", b.Html);
 		await b.Get($"/bbs/bianji_huitie.aspx?huifu_id={huifuId}");
 		Assert.Equal("旧回复", b.FormFields()["TextBox2"]);
-		await b.Submit(new() { ["TextBox2"] = "新回复" }, button: "Button1");
+		await b.Submit(new() { ["TextBox2"] = "新 回复" }, button: "Button1");
 		Assert.Contains("编辑成功", b.Html);
 		await b.Get(page);
-		Assert.Contains(title + "改", b.Text);
-		Assert.Contains("新正文", b.Text);
-		Assert.Contains("新回复", b.Text);
+		Assert.Contains(title + " 改", b.Text);
+		Assert.Contains("新 正文", b.Text);
+		Assert.Contains("新 回复", b.Text);
 		Assert.DoesNotContain("旧", b.Text);
 	}
 

@@ -342,9 +342,9 @@ namespace free.bbs
                 try
                 {
                     if(tads2.Rows[0]["zhuti"].ToString().Trim().Length >= 15)//15个字 截取
-                    zt=Server.HtmlEncode(tads2.Rows[0]["zhuti"].ToString().Trim().Substring(0,15))+ "<FONT color='gray'>…</font>";
+                    zt=tads2.Rows[0]["zhuti"].ToString().Trim().Substring(0,15)+ "<FONT color='gray'>…</font>";
                     else
-                    zt=Server.HtmlEncode(tads2.Rows[0]["zhuti"].ToString().Trim());//主题
+                    zt=tads2.Rows[0]["zhuti"].ToString().Trim();//主题
                     zt="<A href='huifu.aspx?post_id=" +  tads2.Rows[0]["postid"].ToString() + "&amp;ancestor_id=" + tads.Rows[y]["ancestor_id"]+"&amp;Page=1'><font face='宋体' color='#0066ff'>" + zt +"</font></A>";
                     zz=Server.HtmlEncode(tads2.Rows[0]["yonghuming"].ToString().Trim());//作者
                     zz="<A title='点击查看作者资料' href='hyziliaochakan.aspx?UserId="+zz+"' target='_blank'><font face='宋体'><font color=#BB865E>※</font>"+zz+"<font color=#BB865E>※</font></font></a>";
