@@ -302,7 +302,7 @@ namespace free.bbs
 			Session["name"]=reader["yonghuming"].ToString();
 			shengri.Text=reader.GetValue(6).ToString();
 			xingbie.Text=reader.GetValue(7).ToString();
-			jiguan.Text=reader["sheng"].ToString() + reader["shi"].ToString();
+			jiguan.Text=Server.HtmlEncode(reader["sheng"].ToString() + reader["shi"].ToString());
 			touxian.Text=reader.GetValue(14).ToString();
 			dengji.Text=reader.GetValue(17).ToString();
 

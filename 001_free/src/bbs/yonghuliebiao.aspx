@@ -21,7 +21,7 @@
 					<asp:HyperLinkColumn DataNavigateUrlField="yonghuming" DataNavigateUrlFormatString="hyziliaochakan.aspx?UserId={0}" DataTextField="yonghuming" HeaderText="用户名"></asp:HyperLinkColumn>
 					<asp:BoundColumn DataField="xingbie" HeaderText="性别"></asp:BoundColumn>
 					<asp:BoundColumn DataField="dengji" HeaderText="等级"></asp:BoundColumn>
-					<asp:BoundColumn DataField="sheng" HeaderText="来自"></asp:BoundColumn>
+					<asp:TemplateColumn HeaderText="来自"><ItemTemplate><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem, "sheng").ToString()) %></ItemTemplate></asp:TemplateColumn>
 					<asp:BoundColumn DataField="email" HeaderText="电子邮件"></asp:BoundColumn>
 					<asp:BoundColumn DataField="qq" HeaderText="QQ"></asp:BoundColumn>
 				</Columns>
