@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 
 namespace web_online
@@ -22,12 +20,9 @@ namespace web_online
 
         private SqlCommand myCmd = new SqlCommand();
         private SqlDataReader dr;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("myConn")]
-        private SqlConnection _myConn;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("cmdUpdate")]
-        private SqlCommand _cmdUpdate;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("cmdInsert")]
-        private SqlCommand _cmdInsert;
+        protected SqlConnection myConn;
+        protected SqlCommand cmdUpdate;
+        protected SqlCommand cmdInsert;
 
         private object designerPlaceholderDeclaration;
 
@@ -50,13 +45,13 @@ namespace web_online
             myCmd.Connection = myConn;
             //定义在线显示时间
             //在web.config中定义
-            KickTime = Conversions.ToInteger(Module1.GetAppSetting("KickTime"));
+            KickTime = Convert.ToInt32(Module1.GetAppSetting("KickTime"));
             //判断用户帐号(自定义,从asp\aspx登陆验证成功后产生的会话)
             //在web.config中定义
-            username = Conversions.ToString(this.Session[Module1.GetAppSetting("CookieUser")]);
+            username = Convert.ToString(this.Session[Module1.GetAppSetting("CookieUser")]);
             //如果username值为空，则显示客人
 
-            if (Operators.CompareString(username, "", false) == 0)
+            if (username == "")
                 username = "客人";
 
             myConn.Open();//open sql
@@ -65,7 +60,7 @@ namespace web_online
                 //开始统计
                 this.ProcessOnline();
                 //显示在线人数
-                strNumOnline = Conversions.ToString(this.GetOnline());
+                strNumOnline = this.GetOnline().ToString();
             }
             finally
             {
@@ -79,7 +74,7 @@ namespace web_online
         {
             strSql = "select isnull(count(id),0) cnt from rz_online";
             myCmd.CommandText = strSql;
-            int OnlineNumber = Conversions.ToInteger(myCmd.ExecuteScalar());
+            int OnlineNumber = Convert.ToInt32(myCmd.ExecuteScalar());
             return OnlineNumber;
         }
 
@@ -108,7 +103,7 @@ namespace web_online
             ipaddress = Request.ServerVariables["REMOTE_ADDR"];
 
             //IPv4 地址的四个字节正好是一个 int：不会超出范围，不同地址也不会同号
-            htmlid = Conversions.ToString(BitConverter.ToInt32(System.Net.IPAddress.Parse(ipaddress).GetAddressBytes(), 0));
+            htmlid = BitConverter.ToInt32(System.Net.IPAddress.Parse(ipaddress).GetAddressBytes(), 0).ToString();
 
             AddPageCook(htmlid);
             strSql = "select id from rz_online where id=@id";
@@ -127,13 +122,13 @@ namespace web_online
                 cmdInsert.Parameters["@id"].Value = htmlid;
                 cmdInsert.Parameters["@UserName"].Value = username;
                 cmdInsert.Parameters["@ip"].Value = ipaddress;
-                cmdInsert.Parameters["@startime"].Value = DateAndTime.Now;
-                cmdInsert.Parameters["@lastimebk"].Value = DateAndTime.Now;
+                cmdInsert.Parameters["@startime"].Value = DateTime.Now;
+                cmdInsert.Parameters["@lastimebk"].Value = DateTime.Now;
                 cmdInsert.Parameters["@browser"].Value = Request.ServerVariables["HTTP_USER_AGENT"];
 
                 force = Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
 
-                if (Operators.CompareString(force, "", false) == 0)
+                if (string.IsNullOrEmpty(force))
                     force = "空";
 
                 cmdInsert.Parameters["@actforip"].Value = force;
@@ -142,13 +137,13 @@ namespace web_online
             //如果用户存在更新kicktime数据
             else
             {
-                cmdUpdate.Parameters["@lastimebk"].Value = DateAndTime.Now;
+                cmdUpdate.Parameters["@lastimebk"].Value = DateTime.Now;
                 cmdUpdate.Parameters["@UserName"].Value = username;
                 cmdUpdate.Parameters["@id"].Value = Request.Cookies["myweb"]["onlineid"];
                 cmdUpdate.ExecuteNonQuery();
             }
 
-            strSql = "delete from rz_online where datediff(ss, lastimebk, getdate()) > " + Conversions.ToString(KickTime) + "*60";
+            strSql = "delete from rz_online where datediff(ss, lastimebk, getdate()) > " + KickTime + "*60";
             myCmd.CommandText = strSql;
             myCmd.ExecuteNonQuery();
         }
@@ -186,62 +181,5 @@ namespace web_online
 
         }
         #endregion
-
-        protected virtual SqlConnection myConn
-        {
-            get
-            {
-                return this._myConn;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._myConn != null)
-                {
-                }
-                this._myConn = value;
-                if (this._myConn != null)
-                {
-                }
-            }
-        }
-
-        protected virtual SqlCommand cmdUpdate
-        {
-            get
-            {
-                return this._cmdUpdate;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._cmdUpdate != null)
-                {
-                }
-                this._cmdUpdate = value;
-                if (this._cmdUpdate != null)
-                {
-                }
-            }
-        }
-
-        protected virtual SqlCommand cmdInsert
-        {
-            get
-            {
-                return this._cmdInsert;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._cmdInsert != null)
-                {
-                }
-                this._cmdInsert = value;
-                if (this._cmdInsert != null)
-                {
-                }
-            }
-        }
     }
 }

@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 using System.Data.OleDb;
 
 namespace web_online
@@ -17,26 +15,16 @@ namespace web_online
     {
         private DataSet myDst;
         private SqlDataAdapter myDad;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("lblPerPage")]
-        private Label _lblPerPage;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("myCmd")]
-        private SqlCommand _myCmd;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("chkAllowPaging")]
-        private CheckBox _chkAllowPaging;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("lblCurrentIndex")]
-        private Label _lblCurrentIndex;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("lblPageCount")]
-        private Label _lblPageCount;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("myDatagrid")]
-        private DataGrid _myDatagrid;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("myConn")]
-        private SqlConnection _myConn;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("btnNext")]
-        private LinkButton _btnNext;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("btnPrev")]
-        private LinkButton _btnPrev;
-        [System.Runtime.CompilerServices.AccessedThroughProperty("lblTotalRec")]
-        private Label _lblTotalRec;
+        protected Label lblPerPage;
+        protected SqlCommand myCmd;
+        protected CheckBox chkAllowPaging;
+        protected Label lblCurrentIndex;
+        protected Label lblPageCount;
+        protected DataGrid myDatagrid;
+        protected SqlConnection myConn;
+        protected LinkButton btnNext;
+        protected LinkButton btnPrev;
+        protected Label lblTotalRec;
 
         private object designerPlaceholderDeclaration;
 
@@ -70,21 +58,20 @@ namespace web_online
 
         public void PagerButtonClick(object sender, EventArgs e)
         {
-            string arg = Conversions.ToString(NewLateBinding.LateGet(sender, null, "CommandArgument", new object[0], null, null, null));
-            string Expression = arg;
+            string arg = ((LinkButton)sender).CommandArgument;
 
-            if (Operators.CompareString(Expression, "next", false) == 0)
+            if (arg == "next")
             {
                 if (myDatagrid.CurrentPageIndex < (myDatagrid.PageCount - 1))
-                    myDatagrid.CurrentPageIndex = checked(myDatagrid.CurrentPageIndex + 1);
+                    myDatagrid.CurrentPageIndex = myDatagrid.CurrentPageIndex + 1;
             }
-            else if (Operators.CompareString(Expression, "prev", false) == 0)
+            else if (arg == "prev")
             {
                 if (myDatagrid.CurrentPageIndex > 0)
-                    myDatagrid.CurrentPageIndex = checked(myDatagrid.CurrentPageIndex - 1);
+                    myDatagrid.CurrentPageIndex = myDatagrid.CurrentPageIndex - 1;
             }
-            else if (Operators.CompareString(Expression, "last", false) == 0)
-                myDatagrid.CurrentPageIndex = checked(myDatagrid.PageCount - 1);
+            else if (arg == "last")
+                myDatagrid.CurrentPageIndex = myDatagrid.PageCount - 1;
             else
                 myDatagrid.CurrentPageIndex = System.Convert.ToInt32(arg);
 
@@ -101,7 +88,7 @@ namespace web_online
 
         private void myDatagrid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
         {
-            if (!(e.Item.ItemType == ListItemType.Header))
+            if (e.Item.ItemType != ListItemType.Header)
             {
                 e.Item.Cells[2].Text = GetSystem(e.Item.Cells[2].Text);
                 e.Item.Cells[3].Text = GetBrowser(e.Item.Cells[3].Text);
@@ -122,25 +109,25 @@ namespace web_online
         public string GetBrowser(object info)
         {
             string temp;
-            if (Strings.InStr(Conversions.ToString(info), "NetCaptor 6.5.0", 0) > 0)
+            if (Convert.ToString(info).Contains("NetCaptor 6.5.0"))
                 temp = "NetCaptor 6.5.0";
-            else if (Strings.InStr(Conversions.ToString(info), "MyIe 3.1", 0) > 0)
+            else if (Convert.ToString(info).Contains("MyIe 3.1"))
                 temp = "MyIe 3.1";
-            else if (Strings.InStr(Conversions.ToString(info), "NetCaptor 6.5.0RC1", 0) > 0)
+            else if (Convert.ToString(info).Contains("NetCaptor 6.5.0RC1"))
                 temp = "NetCaptor 6.5.0RC1";
-            else if (Strings.InStr(Conversions.ToString(info), "NetCaptor 6.5.PB1", 0) > 0)
+            else if (Convert.ToString(info).Contains("NetCaptor 6.5.PB1"))
                 temp = "NetCaptor 6.5.PB1";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 5.5", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 5.5"))
                 temp = "Internet Explorer 5.5";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 6.0", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 6.0"))
                 temp = "Internet Explorer 6.0";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 6.0b", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 6.0b"))
                 temp = "Internet Explorer 6.0b";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 5.01", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 5.01"))
                 temp = "Internet Explorer 5.01";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 5.0", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 5.0"))
                 temp = "Internet Explorer 5.00";
-            else if (Strings.InStr(Conversions.ToString(info), "MSIE 4.0", 0) > 0)
+            else if (Convert.ToString(info).Contains("MSIE 4.0"))
                 temp = "Internet Explorer 4.01";
             else
                 temp = "其它";
@@ -150,29 +137,29 @@ namespace web_online
         //返回操作系统类型
         public string GetSystem(object info)
         {
-            string temp = default;
+            string temp = "";
 
-            if (Strings.InStr(Conversions.ToString(info), "NT 5.1", 0) > 0)
+            if (Convert.ToString(info).Contains("NT 5.1"))
                 temp += "Windows XP";
-            else if (Strings.InStr(Conversions.ToString(info), "Tel", 0) > 0)
+            else if (Convert.ToString(info).Contains("Tel"))
                 temp += "Telport";
-            else if (Strings.InStr(Conversions.ToString(info), "webzip", 0) > 0)
+            else if (Convert.ToString(info).Contains("webzip"))
                 temp += "webzip";
-            else if (Strings.InStr(Conversions.ToString(info), "flashget", 0) > 0)
+            else if (Convert.ToString(info).Contains("flashget"))
                 temp += "flashget";
-            else if (Strings.InStr(Conversions.ToString(info), "offline", 0) > 0)
+            else if (Convert.ToString(info).Contains("offline"))
                 temp += "offline";
-            else if (Strings.InStr(Conversions.ToString(info), "NT 5", 0) > 0)
+            else if (Convert.ToString(info).Contains("NT 5"))
                 temp += "Windows 2000";
-            else if (Strings.InStr(Conversions.ToString(info), "NT 4", 0) > 0)
+            else if (Convert.ToString(info).Contains("NT 4"))
                 temp += "Windows NT4";
-            else if (Strings.InStr(Conversions.ToString(info), "98", 0) > 0)
+            else if (Convert.ToString(info).Contains("98"))
                 temp += "Windows 98";
-            else if (Strings.InStr(Conversions.ToString(info), "95", 0) > 0)
+            else if (Convert.ToString(info).Contains("95"))
                 temp += "Windows 95";
-            else if (Strings.InStr(Conversions.ToString(info), "unix", 0) > 0 | Strings.InStr(Conversions.ToString(info), "linux", 0) > 0 | Strings.InStr(Conversions.ToString(info), "SunOS", 0) > 0 | Strings.InStr(Conversions.ToString(info), "BSD", 0) > 0)
+            else if (Convert.ToString(info).Contains("unix") || Convert.ToString(info).Contains("linux") || Convert.ToString(info).Contains("SunOS") || Convert.ToString(info).Contains("BSD"))
                 temp += "类Unix";
-            else if (Strings.InStr(Conversions.ToString(info), "Mac", 0) > 0)
+            else if (Convert.ToString(info).Contains("Mac"))
                 temp += "Mac";
             else
                 temp += "其它";
@@ -205,202 +192,11 @@ namespace web_online
             // 
             this.myCmd.CommandText = "SELECT * FROM rz_online";
             this.myCmd.Connection = this.myConn;
+            this.myDatagrid.ItemDataBound += new DataGridItemEventHandler(this.myDatagrid_ItemDataBound);
+            this.myDatagrid.PageIndexChanged += new DataGridPageChangedEventHandler(this.myDatagrid_PageIndexChanged);
+            this.chkAllowPaging.CheckedChanged += new EventHandler(this.chkAllowPaging_CheckedChanged);
 
         }
         #endregion
-
-        protected virtual DataGrid myDatagrid
-        {
-            get
-            {
-                return this._myDatagrid;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._myDatagrid != null)
-                {
-                    this._myDatagrid.ItemDataBound -= new DataGridItemEventHandler(this.myDatagrid_ItemDataBound);
-                    this._myDatagrid.PageIndexChanged -= new DataGridPageChangedEventHandler(this.myDatagrid_PageIndexChanged);
-                }
-
-                this._myDatagrid = value;
-
-                if (this._myDatagrid != null)
-                {
-                    this._myDatagrid.ItemDataBound += new DataGridItemEventHandler(this.myDatagrid_ItemDataBound);
-                    this._myDatagrid.PageIndexChanged += new DataGridPageChangedEventHandler(this.myDatagrid_PageIndexChanged);
-                }
-            }
-        }
-
-        protected virtual SqlConnection myConn
-        {
-            get
-            {
-                return this._myConn;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._myConn != null)
-                {
-                }
-                this._myConn = value;
-                if (this._myConn != null)
-                {
-                }
-            }
-        }
-
-        protected virtual SqlCommand myCmd
-        {
-            get
-            {
-                return this._myCmd;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._myCmd != null)
-                {
-                }
-                this._myCmd = value;
-                if (this._myCmd != null)
-                {
-                }
-            }
-        }
-
-        protected virtual Label lblCurrentIndex
-        {
-            get
-            {
-                return this._lblCurrentIndex;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._lblCurrentIndex != null)
-                {
-                }
-                this._lblCurrentIndex = value;
-                if (this._lblCurrentIndex != null)
-                {
-                }
-            }
-        }
-
-        protected virtual Label lblPageCount
-        {
-            get
-            {
-                return this._lblPageCount;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._lblPageCount != null)
-                {
-                }
-                this._lblPageCount = value;
-                if (this._lblPageCount != null)
-                {
-                }
-            }
-        }
-
-        protected virtual Label lblTotalRec
-        {
-            get
-            {
-                return this._lblTotalRec;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._lblTotalRec != null)
-                {
-                }
-                this._lblTotalRec = value;
-                if (this._lblTotalRec != null)
-                {
-                }
-            }
-        }
-
-        protected virtual Label lblPerPage
-        {
-            get
-            {
-                return this._lblPerPage;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._lblPerPage != null)
-                {
-                }
-                this._lblPerPage = value;
-                if (this._lblPerPage != null)
-                {
-                }
-            }
-        }
-
-        protected virtual CheckBox chkAllowPaging
-        {
-            get
-            {
-                return this._chkAllowPaging;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._chkAllowPaging != null)
-                    this._chkAllowPaging.CheckedChanged -= new EventHandler(this.chkAllowPaging_CheckedChanged);
-                this._chkAllowPaging = value;
-                if (this._chkAllowPaging != null)
-                    this._chkAllowPaging.CheckedChanged += new EventHandler(this.chkAllowPaging_CheckedChanged);
-            }
-        }
-
-        protected virtual LinkButton btnNext
-        {
-            get
-            {
-                return this._btnNext;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._btnNext != null)
-                {
-                }
-                this._btnNext = value;
-                if (this._btnNext != null)
-                {
-                }
-            }
-        }
-
-        protected virtual LinkButton btnPrev
-        {
-            get
-            {
-                return this._btnPrev;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                if (this._btnPrev != null)
-                {
-                }
-                this._btnPrev = value;
-                if (this._btnPrev != null)
-                {
-                }
-            }
-        }
     }
 }
