@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="_default.aspx.cs" AutoEventWireup="false" Inherits="free.admin._default" %>
+<%@ Page language="c#" Codebehind="default.aspx.cs" AutoEventWireup="false" Inherits="free.admin._default" %>
 <%@ Register TagPrefix="uc1" TagName="head" Src="head.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="foot" Src="foot.ascx" %>
 <!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN" >

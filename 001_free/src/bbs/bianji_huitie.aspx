@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="banji_huitie.aspx.cs" AutoEventWireup="false" Inherits="free.bbs.banji_huitie" %>
+<%@ Page language="c#" Codebehind="bianji_huitie.aspx.cs" AutoEventWireup="false" Inherits="free.bbs.bianji_huitie" %>
 <!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN" >
 <HTML>
 	<HEAD>

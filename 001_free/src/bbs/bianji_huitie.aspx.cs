@@ -8,9 +8,9 @@ namespace free.bbs
 	using System.Data.SqlClient;
 	
 	/// <summary>
-	///		banji_huitie 的摘要说明。
+	///		bianji_huitie 的摘要说明。
 	/// </summary>
-	public class banji_huitie : System.Web.UI.Page
+	public class bianji_huitie : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.TextBox TextBox2;
 		protected System.Web.UI.WebControls.Button Button1;

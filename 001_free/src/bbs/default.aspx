@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="_default.cs" AutoEventWireup="false" Inherits="free.bbs._default" %>
+<%@ Page language="c#" Codebehind="default.aspx.cs" AutoEventWireup="false" Inherits="free.bbs._default" %>
 <%@ Register TagPrefix="uc1" TagName="head" Src="head.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="head4" Src="head4.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="head5" Src="head5.ascx" %>

@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="hyzhiliaochakan.aspx.cs" AutoEventWireup="false" Inherits="free.bbs.hyziliaochakan" %>
+<%@ Page language="c#" Codebehind="hyziliaochakan.aspx.cs" AutoEventWireup="false" Inherits="free.bbs.hyziliaochakan" %>
 <%@ Register TagPrefix="uc1" TagName="head" Src="head.ascx" %>
 <%@ Register TagPrefix="uc1" TagName="foot" Src="foot.ascx" %>
 <!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN" >
