@@ -13,16 +13,12 @@ namespace free.bbs
 
         private void Page_Load(object sender, EventArgs e)
         {
-			// Expects the page to have stored the connection string in session first; without it
-			// ToString throws before any query runs.
 			SqlConnection conn=new SqlConnection(Session["str_connection"].ToString());
 			conn.Open();
 			try
 			{
 	            //******分论坛
 				SqlCommand myquery=new SqlCommand("select neirong,banzhu,banzhu1,banzhu2,banzhu3,banzhu4  from ancestor where ancestor_id=@ancestor_id",conn);
-				// The ancestor_id query parameter is required; a request without it throws here rather
-				// than showing an empty header.
 				myquery.Parameters.AddWithValue("@ancestor_id", Request.Params["ancestor_id"].ToString());
 				SqlDataReader myreader=myquery.ExecuteReader();
 				//清空前一个版块留下的版块名与版主

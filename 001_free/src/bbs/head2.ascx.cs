@@ -19,15 +19,11 @@ namespace free.bbs
 			// 在此处放置用户代码以初始化页面
             try
             {
-                // Throws when the free_huiyuan cookie is absent, which the catch turns into a
-                // redirect; the cookie value goes into the URL unencoded.
                 myzhuti.NavigateUrl = "myzhuti.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&Page=1";
                 myhuifu.NavigateUrl = "myhuifu.aspx?name=" + Request.Cookies["free_huiyuan"].Value.ToString() + "&Page=1";
             }
             catch
             {
-                // Any failure above, not only a missing cookie, sends the visitor to the error
-                // page.
                 Response.Redirect("error.aspx");
             }
 

@@ -12,9 +12,6 @@ namespace free.bbs
 	{
 
 
-		/// <summary>
-		/// Intentionally empty; Load is still wired so logic can be added here.
-		/// </summary>
 		private void Page_Load(object sender, EventArgs e)
 		{
 			
