@@ -173,41 +173,41 @@ namespace free.bbs
 						}
 				
 
-						string str_html_out="";
+						string showbiaoqing="";
 						if(biaoqing1.Checked==true)
-							str_html_out="./emotion/emotion-1.gif";
+							showbiaoqing="./emotion/emotion-1.gif";
 						else if(biaoqing2.Checked==true)
-							str_html_out="./emotion/emotion-2.gif";
+							showbiaoqing="./emotion/emotion-2.gif";
 						else if(biaoqing3.Checked==true)
-							str_html_out="./emotion/emotion-3.gif";
+							showbiaoqing="./emotion/emotion-3.gif";
 						else if(biaoqing4.Checked==true)
-							str_html_out="./emotion/emotion-4.gif";
+							showbiaoqing="./emotion/emotion-4.gif";
 						else if(biaoqing5.Checked==true)
-							str_html_out="./emotion/emotion-5.gif";
+							showbiaoqing="./emotion/emotion-5.gif";
 						else if(biaoqing6.Checked==true)
-							str_html_out="./emotion/emotion-6.gif";
+							showbiaoqing="./emotion/emotion-6.gif";
 						else if(biaoqing7.Checked==true)
-							str_html_out="./emotion/emotion-7.gif";
+							showbiaoqing="./emotion/emotion-7.gif";
 						else if(biaoqing8.Checked==true)
-							str_html_out="./emotion/emotion-8.gif";
+							showbiaoqing="./emotion/emotion-8.gif";
 						else if(biaoqing9.Checked==true)
-							str_html_out="./emotion/emotion-9.gif";
+							showbiaoqing="./emotion/emotion-9.gif";
 						else if(biaoqing10.Checked==true)
-							str_html_out="./emotion/emotion-10.gif";
+							showbiaoqing="./emotion/emotion-10.gif";
 						else if(biaoqing11.Checked==true)
-							str_html_out="./emotion/emotion-11.gif";
+							showbiaoqing="./emotion/emotion-11.gif";
 						else if(biaoqing12.Checked==true)
-							str_html_out="./emotion/emotion-12.gif";
+							showbiaoqing="./emotion/emotion-12.gif";
 						else if(biaoqing13.Checked==true)
-							str_html_out="./emotion/emotion-13.gif";
+							showbiaoqing="./emotion/emotion-13.gif";
 						else if(biaoqing14.Checked==true)
-							str_html_out="./emotion/emotion-14.gif";
+							showbiaoqing="./emotion/emotion-14.gif";
                          
-						string str_html_show;
+						string showqianming;
 					if(qianming.Checked==true)
-							str_html_show="1";
+							showqianming="1";
 						else
-							str_html_show="0";
+							showqianming="0";
 					DateTime i=DateTime.Now; 
 			    	try{
 				
@@ -223,8 +223,8 @@ namespace free.bbs
 						string str_SqlCommand1;
 						
 					
-					    SqlDataReader sqldatreader;
-					    SqlDataAdapter sqldataadptear;
+					    SqlDataReader sqldatareader;
+					    SqlDataAdapter sqldataadapter;
 					    DataSet dataset;
 					    string str_SqlCommand3;
 				        if(Request.Params["ancestor_id"].ToString()!="124")
@@ -246,8 +246,8 @@ namespace free.bbs
 							mycomm.Parameters.AddWithValue("@attachfile",Session["filename"].ToString());
 							mycomm.Parameters.AddWithValue("@attachfileext",Session["houzui"].ToString());
 							mycomm.Parameters.AddWithValue("@lujing",Session["path"].ToString());
-							mycomm.Parameters.AddWithValue("@lujing_pic",str_html_out);
-							mycomm.Parameters.AddWithValue("@showqianming",str_html_show);
+							mycomm.Parameters.AddWithValue("@lujing_pic",showbiaoqing);
+							mycomm.Parameters.AddWithValue("@showqianming",showqianming);
 							if(mycomm.ExecuteNonQuery()==1)
 							{
 								//附件已随本帖保存，下一帖不再带它
@@ -257,20 +257,20 @@ namespace free.bbs
 								str_SqlCommand1="select jifen,fatieshu,jinqian,meili from huiyuan WHERE yonghuming=@yonghuming";
 								mycomm=new SqlCommand(str_SqlCommand1,myconn);
 								mycomm.Parameters.AddWithValue("@yonghuming",yonghuming.Text);
-								sqldatreader=mycomm.ExecuteReader();
+								sqldatareader=mycomm.ExecuteReader();
 								try
 								{
-									if (sqldatreader.Read())
+									if (sqldatareader.Read())
 									{
-										shu1=sqldatreader.GetInt32(0)+10;
-										shu2=sqldatreader.GetInt32(1)+1;
-										shu3=sqldatreader.GetInt32(2)+10;
-										shu4=sqldatreader.GetInt32(3)+2;
+										shu1=sqldatareader.GetInt32(0)+10;
+										shu2=sqldatareader.GetInt32(1)+1;
+										shu3=sqldatareader.GetInt32(2)+10;
+										shu4=sqldatareader.GetInt32(3)+2;
 									}
-									sqldatreader.Close();
+									sqldatareader.Close();
 								}
 								catch
-								{sqldatreader.Close();}
+								{sqldatareader.Close();}
 
 								str_SqlCommand ="UPDATE huiyuan SET jifen="+shu1+",fatieshu="+shu2+",jinqian="+shu3+",meili="+shu4+" WHERE yonghuming=@yonghuming";
 								mycomm=new SqlCommand(str_SqlCommand,myconn);
@@ -296,8 +296,8 @@ namespace free.bbs
 							try
 							{
 
-								sqldataadptear=new SqlDataAdapter(str_SqlCommand3,myconn);
-								sqldataadptear.Fill(dataset,"wenzhang");
+								sqldataadapter=new SqlDataAdapter(str_SqlCommand3,myconn);
+								sqldataadapter.Fill(dataset,"wenzhang");
 
 								try
 								{	
@@ -318,8 +318,8 @@ namespace free.bbs
 										mycomm.Parameters.AddWithValue("@attachfile",Session["filename"].ToString());
 										mycomm.Parameters.AddWithValue("@attachfileext",Session["houzui"].ToString());
 										mycomm.Parameters.AddWithValue("@lujing",Session["path"].ToString());
-										mycomm.Parameters.AddWithValue("@lujing_pic",str_html_out);
-										mycomm.Parameters.AddWithValue("@showqianming",str_html_show);
+										mycomm.Parameters.AddWithValue("@lujing_pic",showbiaoqing);
+										mycomm.Parameters.AddWithValue("@showqianming",showqianming);
 										if(mycomm.ExecuteNonQuery()==1)
 										{    
 							

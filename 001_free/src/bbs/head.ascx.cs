@@ -12,7 +12,7 @@ namespace free.bbs {
         protected System.Web.UI.HtmlControls.HtmlAnchor kongzhimianban;
         protected System.Web.UI.HtmlControls.HtmlAnchor denglu;
         protected System.Web.UI.WebControls.Label Label1;
-        private string heihei;
+        private string name;
         
         private void Page_Load(System.Object sender, System.EventArgs e) {
 			//判断用户是否在线
@@ -20,8 +20,8 @@ namespace free.bbs {
 			{
 				Label1.Text=Request.Cookies["free_huiyuan"].Value.ToString();
                 
-				heihei=Request.Cookies["free_huiyuan"].Value.ToString();
-                if (heihei=="dengchu")
+				name=Request.Cookies["free_huiyuan"].Value.ToString();
+                if (name=="dengchu")
 				{
 					Label1.Text="";
 					kongzhimianban.Visible=false;

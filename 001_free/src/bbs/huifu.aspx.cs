@@ -445,13 +445,13 @@ namespace free.bbs
 							else
 								showbiaoqing="";
 
-							string email;
+							string showqianming;
 							if(this.qianming_2.Checked)
-								email="1";
+								showqianming="1";
 							else
-								email="0";
+								showqianming="0";
 
-							string sql="insert into huifu(post_id,neirong,yonghuming,lujing_pic,shijian,showqianming) values('"+int.Parse(Request.Params["post_id"].ToString())+"',@neirong,@yonghuming,'"+showbiaoqing+"','"+System.DateTime.Now.ToString()+"','"+email+"')";
+							string sql="insert into huifu(post_id,neirong,yonghuming,lujing_pic,shijian,showqianming) values('"+int.Parse(Request.Params["post_id"].ToString())+"',@neirong,@yonghuming,'"+showbiaoqing+"','"+System.DateTime.Now.ToString()+"','"+showqianming+"')";
 							
 							mycomm=new SqlCommand(sql,myconn);
 							mycomm.Parameters.Add(new SqlParameter("@neirong", SqlDbType.Text));

@@ -306,14 +306,14 @@ namespace free.bbs
 			touxian.Text=reader.GetValue(14).ToString();
 			dengji.Text=reader.GetValue(17).ToString();
 
-			int Iatie = (int)reader["fatieshu"] + 5;
+			int Ifatie = (int)reader["fatieshu"] + 5;
 			int Iwenzhang = (int)reader["wenzhangshu"] + 5;
 			int Ijifen = (int)reader["jifen"] / 10 + 5;
 			int Ijinqian= (int)reader["jinqian"] / 10 + 5;
 			int Imeili = (int)reader["meili"] / 10 + 5;
-			if (Iatie > 100) 
+			if (Ifatie > 100) 
 			{
-				Iatie = 100;
+				Ifatie = 100;
 			}
 			if (Iwenzhang > 100) 
 			{
@@ -331,7 +331,7 @@ namespace free.bbs
 			{
 				Imeili = 100;
 			}
-			fatie.Width=Iatie;
+			fatie.Width=Ifatie;
 			wenzhang.Width=Iwenzhang;
 			jifen.Width=Ijifen;
 			jinqian.Width=Ijinqian;

@@ -36,7 +36,7 @@ namespace free.bbs
 
 			try
 			{
-				string kkk = Request.Cookies["free_huiyuan"].Value.ToString();
+				string name = Request.Cookies["free_huiyuan"].Value.ToString();
 			}
 			catch
 			{
