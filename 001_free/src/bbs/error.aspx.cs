@@ -57,11 +57,11 @@ namespace free.bbs
 			mycomm.Parameters.Add(new SqlParameter("@mima",SqlDbType.Char,20));
 			mycomm.Parameters["@mima"].Value=Password1.Value.Trim();
 	 		myconn.Open();
-			SqlDataReader _sqlDataReader =mycomm .ExecuteReader();
-			if (_sqlDataReader.Read())
+			SqlDataReader myreader =mycomm .ExecuteReader();
+			if (myreader.Read())
 			{    
 				Response.Cookies["free_huiyuan"].Value=FormsAuthentication.Encrypt(new FormsAuthenticationTicket(Text1.Value.Trim(),false,Session.Timeout));
-				_sqlDataReader.Close(); 
+				myreader.Close(); 
 				myconn.Close();
 				myconn.Open();
 				mycomm=new SqlCommand("update huiyuan set lastlogin=@lastlogin where yonghuming=@name",myconn);
@@ -73,7 +73,7 @@ namespace free.bbs
 			}
 			else
 			{
-				_sqlDataReader.Close(); 
+				myreader.Close(); 
 				myconn.Close();
 				Response.Redirect("error.aspx");
 			}
